@@ -1,0 +1,17 @@
+#pragma warning disable 1591
+
+namespace au.com.rendaro.simian
+{
+	/// <summary>
+	/// Value-writer decorator built around the given writer.
+	/// </summary>
+	internal sealed class GenericLine : TokenWriterDecorator
+	{
+		public GenericLine(IValueWriter wildcardHandler)
+			: base(wildcardHandler)
+		{
+		}
+	}
+}
+
+#pragma warning restore 1591

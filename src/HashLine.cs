@@ -1,0 +1,29 @@
+#pragma warning disable 1591
+
+namespace au.com.rendaro.simian
+{
+	/// <summary>
+	/// Value-writer decorator that masks numeric values.
+	/// </summary>
+	internal sealed class HashLine : TokenWriterDecorator
+	{
+		/// <summary>Token character.</summary>
+		private const char HASH = '#';
+		
+		public HashLine(IValueWriter wildcardHandler)
+			: base(wildcardHandler)
+		{
+		}
+		
+		/// <summary>
+		/// Every number is written as a single '#', whatever its value. Lines that differ only in
+		/// their numbers, such as "x = 1" and "x = 42", therefore produce the same text.
+		/// </summary>
+		public override void  append(double n)
+		{
+			append(HASH);
+		}
+	}
+}
+
+#pragma warning restore 1591

@@ -1,0 +1,17 @@
+#pragma warning disable 1591
+
+namespace au.com.rendaro.simian
+{
+	/// <summary>
+	/// Delimited filter for '(' and ')'.
+	/// </summary>
+	internal sealed class ParenthesisLine : DelimitedLine
+	{
+		public ParenthesisLine(IValueWriter wildcardHandler)
+			: base('(', ')', wildcardHandler)
+		{
+		}
+	}
+}
+
+#pragma warning restore 1591

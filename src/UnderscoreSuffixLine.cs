@@ -1,0 +1,20 @@
+#pragma warning disable 1591
+
+namespace au.com.rendaro.simian
+{
+	/// <summary>
+	/// Value-writer decorator built around the given writer.
+	/// </summary>
+	internal class UnderscoreSuffixLine : TokenWriterDecorator
+	{
+		/// <summary>Token character.</summary>
+		private const char UNDERSCORE = '_';
+		
+		public UnderscoreSuffixLine(IValueWriter wildcardHandler)
+			: base(wildcardHandler)
+		{
+		}
+	}
+}
+
+#pragma warning restore 1591

@@ -1,0 +1,250 @@
+using IKVM.Attributes;
+using java.util;
+using System.Runtime.CompilerServices;
+
+namespace au.com.rendaro.simian
+{
+	[SourceFile(null)]
+	sealed class VisualBasicParserFactory : SetAwareParserFactory
+	{
+		[Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final)]
+		private static java.util.Set reservedWords;
+
+		[Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final)]
+		private static java.util.Set typeNames;
+
+		[Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final)]
+		private static java.util.Set directivesWithRegions;
+
+		[Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final)]
+		private static BlockMarkers markers;
+
+		[Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final)]
+		private static java.util.Set directives;
+
+		[Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final)]
+		private static java.util.Set modifiers;
+
+		[Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final)]
+		private static java.util.Set blockWords;
+
+		/// <summary>
+		/// Used both as block markers and as directive words.
+		/// </summary>
+		private const string REGION_START = "#Region";
+
+		private const string REGION_END = "#End";
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal VisualBasicParserFactory()
+		{
+		}
+
+		static VisualBasicParserFactory()
+		{
+			markers = new BlockMarkers(REGION_START, REGION_END);
+			typeNames = new HashSet(Arrays.asList(new string[]
+			{
+				"Boolean",
+				"Byte",
+				"Char",
+				"Date",
+				"Decimal",
+				"Double",
+				"Integer",
+				"Long",
+				"Object",
+				"Short",
+				"Single",
+				"String"
+			}));
+			modifiers = new HashSet(Arrays.asList(new string[]
+			{
+				"Ansi",
+				"Alias",
+				"Auto",
+				"ByRef",
+				"ByVal",
+				"Class",
+				"Const",
+				"Delegate",
+				"Default",
+				"Dim",
+				"Enum",
+				"Event",
+				"Friend",
+				"Function",
+				"Handles",
+				"Inherits",
+				"Interface",
+				"Implements",
+				"Let",
+				"Lib",
+				"Module",
+				"MustInherit",
+				"MustOverride",
+				"NotInheritable",
+				"NotOverridable",
+				"Optional",
+				"Overloads",
+				"Overridable",
+				"Overrides",
+				"ParamArray",
+				"Preserve",
+				"Private",
+				"Property",
+				"Protected",
+				"Public",
+				"ReadOnly",
+				"ReDim",
+				"Shadows",
+				"Shared",
+				"Static",
+				"Structure",
+				"Sub",
+				"SyncLock",
+				"Unicode",
+				"Variant",
+				"WithEvents",
+				"WriteOnly"
+			}));
+			reservedWords = new HashSet(Arrays.asList(new string[]
+			{
+				"AddHandler",
+				"AddressOf",
+				"And",
+				"AndAlso",
+				"As",
+				"Call",
+				"Case",
+				"Catch",
+				"DirectCast",
+				"Do",
+				"Each",
+				"Else",
+				"ElseIf",
+				"Erase",
+				"Error",
+				"Exit",
+				"Finally",
+				"For",
+				"Get",
+				"GetType",
+				"GoSub",
+				"GoTo",
+				"If",
+				"In",
+				"Is",
+				"Like",
+				"Loop",
+				"Mod",
+				"New",
+				"Next",
+				"Not",
+				"Or",
+				"OrElse",
+				"RaiseEvent",
+				"RemoveHandler",
+				"Resume",
+				"Return",
+				"Select",
+				"Set",
+				"Step",
+				"Stop",
+				"Throw",
+				"To",
+				"Try",
+				"TypeOf",
+				"Until",
+				"While",
+				"When",
+				"With",
+				"Xor"
+			}));
+			blockWords = new HashSet(Arrays.asList(new string[]
+			{
+				"End",
+				"Then"
+			}));
+			directives = new HashSet(Arrays.asList(new string[]
+			{
+				"Assembly",
+				"Declare",
+				"Imports",
+				"Namespace",
+				"On",
+				"Option",
+				"REM"
+			}));
+			// Same as directives, plus the region start and end words.
+			directivesWithRegions = new HashSet();
+			directivesWithRegions.addAll(directives);
+			directivesWithRegions.add(REGION_START);
+			directivesWithRegions.add(REGION_END);
+			// Reserved words come to include modifiers, block words, directives and region
+			// markers.
+			reservedWords.addAll(modifiers);
+			reservedWords.addAll(blockWords);
+			reservedWords.addAll(directivesWithRegions);
+		}
+
+		[SpecialName]
+		public static void Noop()
+		{
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override IParser createParser(IBlockReceiver receiver, Options options)
+		{
+			Assert.Require(options != null, "options can't be null");
+			IBlockReceiver target = receiver;
+			Set set = directivesWithRegions;
+			// When regions are ignored, the markers drop those blocks, so the region words are
+			// left out of the restricted set.
+			if (options.hasOption(Option.IGNORE_REGIONS))
+			{
+				target = new BlockMarkedListener(receiver, markers);
+				set = directives;
+			}
+			// Block words such as End and Then are filtered right after the base chain, before the
+			// outer sinks run.
+			return new IdentifierParser(new FilterSink(new RegionAwareSink(this, new WordSetLine(blockWords, BuildFilterChain(target, options, modifiers, set)))));
+		}
+
+		internal static Set GetTypeNames()
+		{
+			return typeNames;
+		}
+
+		internal static Set GetReservedWords()
+		{
+			return reservedWords;
+		}
+
+		[InnerClass(null, Modifiers.Private | Modifiers.Static | Modifiers.Final)]
+		[SourceFile(null)]
+		internal sealed class FilterSink : TokenWriterDecorator
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public FilterSink(IValueWriter decorated)
+				: base(decorated)
+			{
+			}
+		}
+
+		[InnerClass(null, Modifiers.Private | Modifiers.Final)]
+		[SourceFile(null)]
+		internal sealed class RegionAwareSink : TokenWriterDecorator
+		{
+			[Modifiers(Modifiers.Private | Modifiers.Final)]
+			private VisualBasicParserFactory owner;
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public RegionAwareSink(VisualBasicParserFactory owner, IValueWriter decorated)
+				: base(decorated)
+			{
+				this.owner = owner;
+			}
+		}
+	}
+}
