@@ -14,6 +14,15 @@ namespace au.com.rendaro.simian
 			: base(wildcardHandler)
 		{
 		}
+		
+		/// <summary>
+		/// Every variable name (field, parameter or local) is written as '_' with its mode kept.
+		/// Other words pass unchanged.
+		/// </summary>
+		public override void  append(string text, int mode)
+		{
+			base.append(mode == IValueWriter.ModeFour ? UNDERSCORE.ToString() : text, mode);
+		}
 	}
 }
 

@@ -31,6 +31,26 @@ namespace au.com.rendaro.simian
 
 		private Block right;
 
+		/// <summary>
+		/// The previous block of the same file becomes this block's parent in a chain, and this
+		/// block its child.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public Block(SourceFile sourceFile, int firstLineNumber, int lastLineNumber, long hash, Block previous)
+		{
+			Assert.Require(sourceFile != null, "sourceFile can't be null");
+			this.sourceFile = sourceFile;
+			this.firstLineNumber = firstLineNumber;
+			this.lastLineNumber = lastLineNumber;
+			this.hash = hash;
+			// AddChild fails in the base class, so the links are set here directly.
+			if (previous != null)
+			{
+				this.parent = previous;
+				previous.child = this;
+			}
+		}
+
 		public long GetHash()
 		{
 			return hash;
@@ -74,6 +94,27 @@ namespace au.com.rendaro.simian
 		public int GetEndLine()
 		{
 			return lastLineNumber;
+		}
+
+		/// <summary>
+		/// Unlinks this block from its chain on both sides, so chains join only the blocks that
+		/// are kept, and lets go of its parents once it is dropped.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal void I()
+		{
+			this.left = null;
+			this.right = null;
+			if (this.parent != null)
+			{
+				this.parent.child = null;
+				this.parent = null;
+			}
+			if (this.child != null)
+			{
+				this.child.parent = null;
+				this.child = null;
+			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

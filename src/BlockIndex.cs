@@ -38,6 +38,113 @@ namespace au.com.rendaro.simian
 			blocks.AddBlock(block);
 		}
 
+		/// <summary>
+		/// Reports every duplicated set at its full length, the longest first; true when anything
+		/// was reported.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public bool Check(AuditListener listener)
+		{
+			Assert.Require(listener != null, "listener can't be null");
+			Prune();
+			// Runs one line longer are checked first, so the longest runs are reported first.
+			BlockIndex longer = new BlockIndex(threshold + 1);
+			bool joined = Join(longer);
+			DropEnclosed();
+			bool result = joined && longer.Check(listener);
+			if (Report(listener))
+			{
+				result = true;
+			}
+			Reset();
+			return result;
+		}
+
+		/// <summary>
+		/// Walks each chain from its outermost block. Where a block and its child continue a
+		/// duplicate in step, a block covering both is made and added to the longer index.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private bool Join(BlockIndex longer)
+		{
+			bool joined = false;
+			BlockMapIterator iter = map.H();
+			while (iter.B())
+			{
+				iter.E();
+				Iterator iter2 = ((BlockList)iter.G()).GetIterator();
+				while (iter2.hasNext())
+				{
+					Block block = (Block)iter2.next();
+					if (!block.IsOutermost())
+					{
+						continue;
+					}
+					// Joined blocks form chains of their own, broken where a pair is not in step.
+					Block previous = null;
+					for (; block.HasChild(); block = block.GetChild())
+					{
+						Block child = block.GetChild();
+						if (!InStep(block, child))
+						{
+							previous = null;
+							continue;
+						}
+						previous = new Block(block.GetSourceFile(), block.GetStartLine(), child.GetEndLine(), HashCombiner.Combine(block.GetHash(), child.GetHash()), previous);
+						block.AddParent(previous);
+						child.AddParent(previous);
+						longer.Add(previous);
+						joined = true;
+					}
+				}
+			}
+			return joined;
+		}
+
+		/// <summary>
+		/// True when another block of the block's set has a child with the same hash as its child.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private bool InStep(Block block, Block child)
+		{
+			Iterator iter = ((BlockList)map.G(block.GetHash())).GetIterator();
+			while (iter.hasNext())
+			{
+				Block other = (Block)iter.next();
+				if (other != block && other.HasChild() && other.GetChild().GetHash() == child.GetHash())
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// Drops the sets that Report would skip before the longer runs are checked, so the blocks
+		/// of every length are not all held at once.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void DropEnclosed()
+		{
+			BlockMapIterator iter = map.H();
+			while (iter.B())
+			{
+				iter.E();
+				BlockList blocks = (BlockList)iter.G();
+				Iterator iter2 = blocks.GetIterator();
+				bool enclosed = true;
+				while (enclosed && iter2.hasNext())
+				{
+					enclosed = ((Block)iter2.next()).HasParents();
+				}
+				if (enclosed)
+				{
+					blocks.Clear();
+					iter.C();
+				}
+			}
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void Prune()
 		{
@@ -90,7 +197,7 @@ namespace au.com.rendaro.simian
 					// Every block in the set is passed on, parented ones included, with the parent
 					// flag so the listener can tell them apart.
 					listener.block(sourceFile, block.GetStartLine(), block.GetEndLine(), block.HasParents());
-					sourceFile.A();
+					sourceFile.MarkAudited();
 				}
 				listener.endSet();
 				// True once any set has been reported.

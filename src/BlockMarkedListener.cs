@@ -33,6 +33,29 @@ namespace au.com.rendaro.simian
 		{
 			return depth > 0;
 		}
+		
+		/// <summary>
+		/// Lines from a start marker to its end marker are dropped. A start marker inside a block
+		/// nests, so the block ends only at the end marker that matches the outer start.
+		/// </summary>
+		public override void Receive(int number, FingerprintBuilder line)
+		{
+			if (markers.isStart(line))
+			{
+				depth++;
+			}
+			else if (isWithinBlock())
+			{
+				if (markers.isEnd(line))
+				{
+					depth--;
+				}
+			}
+			else
+			{
+				base.Receive(number, line);
+			}
+		}
 	}
 }
 

@@ -11,6 +11,16 @@ namespace au.com.rendaro.simian
 			: base(wildcardHandler)
 		{
 		}
+		
+		/// <summary>
+		/// Every identifier (a type name, a variable name or an unclassified word) is written in
+		/// lower case. Keywords and primitive types pass unchanged.
+		/// </summary>
+		public override void  append(string text, int mode)
+		{
+			bool identifier = mode == IValueWriter.ModeZero || mode == IValueWriter.ModeThree || mode == IValueWriter.ModeFour;
+			base.append(identifier ? java.lang.String.instancehelper_toLowerCase(text) : text, mode);
+		}
 	}
 }
 

@@ -14,6 +14,15 @@ namespace au.com.rendaro.simian
 			: base(wildcardHandler)
 		{
 		}
+		
+		/// <summary>
+		/// A string literal keeps its quotes but loses its contents, so "a" and "b" produce the
+		/// same text. Other literals pass unchanged.
+		/// </summary>
+		public override void  append(string text, char quote)
+		{
+			base.append(quote == DOUBLE_QUOTE ? "" : text, quote);
+		}
 	}
 }
 

@@ -17,4 +17,34 @@ internal sealed class FileSpecProcessor : java.lang.Object
 		fileLoader = new FileLoader(checker);
 		this.fileSpec = fileSpec;
 	}
+
+	/// <summary>
+	/// Loads the files of the base directory that the filter accepts, in name order, then with
+	/// recurse on each sub-directory below it in the same way, at any depth.
+	/// </summary>
+	public void Process()
+	{
+		Process(fileSpec.GetBaseDirectory());
+	}
+
+	private void Process(java.io.File dir)
+	{
+		java.io.File[] files = dir.listFiles(fileSpec);
+		// listFiles gives null for a directory that does not exist or can't be read.
+		Assert.Require(files != null, "can't read directory " + dir.getPath());
+		java.util.Arrays.sort(files);
+		fileLoader.load(files);
+		if (fileSpec.IsRecursive())
+		{
+			java.io.File[] entries = dir.listFiles();
+			java.util.Arrays.sort(entries);
+			for (int i = 0; i < entries.Length; i++)
+			{
+				if (entries[i].isDirectory())
+				{
+					Process(entries[i]);
+				}
+			}
+		}
+	}
 }

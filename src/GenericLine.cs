@@ -11,6 +11,24 @@ namespace au.com.rendaro.simian
 			: base(wildcardHandler)
 		{
 		}
+		
+		/// <summary>
+		/// A type name is cut to its last capitalised part, so FilterReader is written as Reader.
+		/// Other words pass unchanged.
+		/// </summary>
+		public override void  append(string text, int mode)
+		{
+			if (mode == IValueWriter.ModeThree)
+			{
+				int start = java.lang.String.instancehelper_length(text) - 1;
+				while (start > 0 && !java.lang.Character.isUpperCase(java.lang.String.instancehelper_charAt(text, start)))
+				{
+					start--;
+				}
+				text = java.lang.String.instancehelper_substring(text, start);
+			}
+			base.append(text, mode);
+		}
 	}
 }
 

@@ -5,17 +5,17 @@ namespace au.com.rendaro.simian
 	[SourceFile(null)]
 	public interface IValueWriter
 	{
-		void Write(string name, int value);
+		void append(string name, int value);
 		
-		void Write(string name, char value);
+		void append(string name, char value);
 		
-		void Write(double value);
+		void append(double value);
 		
-		void Write(int value);
+		void startLine(int value);
 		
-		void Write(char value);
+		void append(char value);
 		
-		void Complete();
+		void flushLine();
 		
 		/// <summary>
 		/// Mode values run from 0 to 5; they are declared out of numeric order, so read them by

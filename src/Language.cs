@@ -7,6 +7,7 @@ namespace au.com.rendaro.simian
     public sealed class Language : java.lang.Object, java.lang.Comparable, IComparable
     {
         private string name;
+        private string[] extensions;
         private IParserFactory parserFactory;
         private static java.util.Map languagesByExtension;
 
@@ -20,6 +21,7 @@ namespace au.com.rendaro.simian
             Assert.Require(parserFactory != null, "parserFactory can't be null");
 
             this.name = name;
+            this.extensions = extensions;
             this.parserFactory = parserFactory;
 
             int length = extensions.Length;
@@ -98,6 +100,14 @@ namespace au.com.rendaro.simian
         public string getName()
         {
             return name;
+        }
+
+        /// <summary>
+        /// The keys this language is registered under, which -language takes.
+        /// </summary>
+        public string[] getExtensions()
+        {
+            return extensions;
         }
 
         internal IParserFactory GetFactory()
@@ -359,12 +369,12 @@ namespace au.com.rendaro.simian
             {
                 Tokenizer tokenizer = new Tokenizer(reader);
                 tokenizer.SetNumberChars();
-                // Symbols and newlines are not returned as tokens, so line breaks do not take part
-                // in matching.
+                // No character is a symbol and '/' is an ordinary character here. Every line break
+                // still ends a line.
                 tokenizer.SetReturnSymbols(false);
                 tokenizer.SetKeepNewlines(false);
                 tokenizer.SetWordRange(46, 46);
-                // String literals are returned as tokens rather than skipped.
+                // A doubled quote stays inside a string literal.
                 tokenizer.SetReturnStrings(true);
                 tokenizer.ClearChar(47);
                 return ParseTokens(tokenizer);
@@ -431,8 +441,8 @@ namespace au.com.rendaro.simian
                 Tokenizer tokenizer = new Tokenizer(reader);
                 tokenizer.SetNumberChars();
                 tokenizer.SetIdentifierRange(95, 95);
-                // Unlike SQL, Ruby drops symbols and newlines. Only words, identifiers and numbers
-                // reach the token stream.
+                // '#' starts a comment to the end of the line, and '/' is an ordinary character.
+                // Every line break still ends a line.
                 tokenizer.SetReturnSymbols(false);
                 tokenizer.SetKeepNewlines(false);
                 tokenizer.SetSymbolChar(35);
@@ -474,8 +484,8 @@ namespace au.com.rendaro.simian
                 // This call and the one above each widen the identifier characters by a single
                 // character. They add to each other rather than replacing one another.
                 tokenizer.SetIdentifierRange(35, 35);
-                // SQL keeps both symbols and newlines as tokens, so line layout affects matching
-                // for this language.
+                // As in the C family, "//" and "/* */" comments are skipped, and every line break
+                // ends a line.
                 tokenizer.SetReturnSymbols(true);
                 tokenizer.SetKeepNewlines(true);
                 tokenizer.SetWordRange(59, 59);

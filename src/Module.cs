@@ -3,7 +3,7 @@ using System;
 internal class Module
 {
 	[STAThread]
-	public static int main()
+	public static int Main()
 	{
 		// Stays 0 unless the entry point throws, so the process exit code tells success from
 		// failure.

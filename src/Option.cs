@@ -270,6 +270,14 @@ namespace au.com.rendaro.simian
 			return compareTo(o);
 		}
 		/// <summary>
+		/// Calling any static member runs the static constructor once, so every option above is
+		/// registered before SimianMain adds its own.
+		/// </summary>
+		public static void InitializeStatics()
+		{
+		}
+		
+		/// <summary>
 		/// C# runs the field initializer of the options map before this static constructor, so the
 		/// map already exists when each constructor registers itself.
 		/// </summary>

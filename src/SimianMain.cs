@@ -42,9 +42,6 @@ namespace au.com.rendaro.simian
             configOption = new Option("config", "=FNAME", "Reads the configuration from the specified file");
             Option.InitializeStatics();
             failOnDuplicationOption = new Option("failOnDuplication", "[+|-]", "Exits with return code 1 if duplication detected");
-            // The PrintStream static setup runs before the shared output stream wraps standard
-            // out.
-            PrintStream.__n3f1040d18b54b1c2cd1e4b5e();
             output = new PrintStream(new OutputStreamAdapter(java.lang.System.@out));
         }
         
@@ -56,6 +53,277 @@ namespace au.com.rendaro.simian
 		private void Exit(int code)
 		{
 			java.lang.System.exit(code);
+		}
+		
+		/// <summary>
+		/// Writes the banner, then the usage when there are no arguments at all, or else runs the
+		/// check the arguments ask for.
+		/// </summary>
+		public static void main(string[] args)
+		{
+			output.println(Version.BANNER);
+			if (args != null && args.Length == 0)
+			{
+				PrintUsage();
+				output.flush();
+				return;
+			}
+			new SimianMain(args).Run();
+		}
+		
+		/// <summary>
+		/// Reads the arguments, loads the files of each source and checks them, then exits with 1
+		/// when duplication was reported and failOnDuplication is on, else with 0.
+		/// </summary>
+		private void Run()
+		{
+			for (int i = 0; i < arguments.Length; i++)
+			{
+				ProcessArgument(arguments[i]);
+			}
+			if (auditListeners.isEmpty())
+			{
+				auditListeners.add(FormatterFactory.CreateListener(FormatterFactory.PlainFormat, new OutputStreamAdapter(java.lang.System.@out), false));
+			}
+			// The listeners write to standard output past this stream, so the banner goes first.
+			output.flush();
+			Checker checker = new Checker(new ListenerList(auditListeners), options);
+			Iterator iter = sources.iterator();
+			while (iter.hasNext())
+			{
+				FileSpecFilter source = (FileSpecFilter)iter.next();
+				try
+				{
+					new FileSpecProcessor(source, checker).Process();
+				}
+				catch (java.lang.Exception e)
+				{
+					Fail(source.GetBaseDirectory().getPath() + java.io.File.separator + source.GetFileMask(), e);
+				}
+			}
+			bool duplication = checker.check();
+			Exit(duplication && options.hasOption(failOnDuplicationOption) ? 1 : 0);
+		}
+		
+		/// <summary>
+		/// An argument starting with "-" is an option, any other is a file spec. One that fails is
+		/// named with what is wrong, and the program shows the usage and exits.
+		/// </summary>
+		private void ProcessArgument(string argument)
+		{
+			try
+			{
+				if (java.lang.String.instancehelper_startsWith(argument, "-"))
+				{
+					ProcessOption(argument);
+				}
+				else
+				{
+					sources.add(new FileSpecFilter(argument, DefaultPattern, false));
+				}
+			}
+			catch (java.lang.Exception e)
+			{
+				Fail(argument, e);
+			}
+		}
+		
+		/// <summary>
+		/// "-name" and "-name+" turn an option on, "-name-" turns it off, and "-name=VALUE" gives
+		/// the value of an option whose parameters start with "=".
+		/// </summary>
+		private void ProcessOption(string argument)
+		{
+			string name = java.lang.String.instancehelper_substring(argument, 1);
+			string value = null;
+			bool on = true;
+			int pos = java.lang.String.instancehelper_indexOf(name, Option.ValueSeparator);
+			if (pos != -1)
+			{
+				value = java.lang.String.instancehelper_substring(name, pos + 1);
+				name = java.lang.String.instancehelper_substring(name, 0, pos);
+			}
+			else if (java.lang.String.instancehelper_endsWith(name, "+") || java.lang.String.instancehelper_endsWith(name, "-"))
+			{
+				on = java.lang.String.instancehelper_endsWith(name, "+");
+				name = java.lang.String.instancehelper_substring(name, 0, java.lang.String.instancehelper_length(name) - 1);
+			}
+			Assert.Require(Option.isValidOption(name), "unknown option");
+			Option option = Option.valueOf(name);
+			bool takesValue = java.lang.String.instancehelper_startsWith(option.getParameters(), Option.ValueSeparator);
+			Assert.Require(takesValue == (value != null), takesValue ? "a value is needed" : "no value is taken");
+			if (option == Option.THRESHOLD)
+			{
+				options.setThreshold(java.lang.Integer.parseInt(value));
+			}
+			else if (option == Option.LANGUAGE)
+			{
+				// Languages are registered under their lower-case extensions.
+				string extension = java.lang.String.instancehelper_toLowerCase(value);
+				Assert.Require(Language.isValidLanguage(extension), "unknown language");
+				options.setLanguage(Language.valueOf(extension));
+			}
+			else if (option == Option.IGNORE_BLOCKS)
+			{
+				options.setOption(option, BlockMarkers.Parse(value));
+			}
+			else if (option == formatterOption)
+			{
+				AddFormatter(value);
+			}
+			else if (option == recurseOption)
+			{
+				sources.add(new FileSpecFilter(value, DefaultPattern, true));
+			}
+			else if (option == configOption)
+			{
+				ReadConfig(value);
+			}
+			else
+			{
+				options.setOption(option, on);
+			}
+		}
+		
+		/// <summary>
+		/// "TYPE[:FNAME]": a listener of that type on the file FNAME, or on standard output without
+		/// one.
+		/// </summary>
+		private void AddFormatter(string value)
+		{
+			string type = value;
+			string fileName = null;
+			int pos = java.lang.String.instancehelper_indexOf(value, ":");
+			if (pos != -1)
+			{
+				type = java.lang.String.instancehelper_substring(value, 0, pos);
+				fileName = java.lang.String.instancehelper_substring(value, pos + 1);
+			}
+			type = java.lang.String.instancehelper_toLowerCase(type);
+			Assert.Require(FormatterFactory.IsSupportedType(type), "unknown formatter type");
+			OutputStream stream = fileName != null
+				? new FileOutputStream(fileName)
+				: new OutputStreamAdapter(java.lang.System.@out);
+			auditListeners.add(FormatterFactory.CreateListener(type, stream, false));
+		}
+		
+		/// <summary>
+		/// Each non-blank line of the file is read as one more argument.
+		/// </summary>
+		private void ReadConfig(string fileName)
+		{
+			BufferedReader reader = new BufferedReader(new FileReader(new java.io.File(fileName)));
+			try
+			{
+				for (string line = reader.readLine(); line != null; line = reader.readLine())
+				{
+					line = java.lang.String.instancehelper_trim(line);
+					if (java.lang.String.instancehelper_length(line) > 0)
+					{
+						ProcessArgument(line);
+					}
+				}
+			}
+			finally
+			{
+				reader.close();
+			}
+		}
+		
+		/// <summary>
+		/// Names the argument and what is wrong with it, then shows the usage and exits with 2, so
+		/// an error is told apart from duplication.
+		/// </summary>
+		private void Fail(string argument, java.lang.Exception e)
+		{
+			output.println("Invalid argument " + argument + ": " + e.getMessage());
+			PrintUsage();
+			output.flush();
+			Exit(2);
+		}
+		
+		/// <summary>
+		/// How to start the program, one line an option, and the languages -language takes with the
+		/// extensions that name them.
+		/// </summary>
+		private static void PrintUsage()
+		{
+			output.println("Usage: SimilarityAnalyser [-option[=value] ...] [file spec ...]");
+			output.println("Options:");
+			Iterator iter = Option.getValidOptions().iterator();
+			while (iter.hasNext())
+			{
+				Option option = (Option)iter.next();
+				output.println("  " + ("-" + option.getName() + option.getParameters()).PadRight(27) + " " + option.getDescription());
+			}
+			output.println("Languages (-language=LANG, LANG one of the extensions):");
+			iter = Language.getValidLanguages().iterator();
+			while (iter.hasNext())
+			{
+				Language language = (Language)iter.next();
+				output.println("  " + (language.getName() + ":").PadRight(12) + " " + string.Join(", ", language.getExtensions()));
+			}
+		}
+		
+		/// <summary>
+		/// The one listener the Checker takes: passes every call on to each listener in the list.
+		/// </summary>
+		private sealed class ListenerList : java.lang.Object, AuditListener
+		{
+			private readonly List listeners;
+			
+			public ListenerList(List listeners)
+			{
+				this.listeners = listeners;
+			}
+			
+			public void startCheck(Options options)
+			{
+				for (Iterator iter = listeners.iterator(); iter.hasNext(); )
+				{
+					((AuditListener)iter.next()).startCheck(options);
+				}
+			}
+			
+			public void endCheck()
+			{
+				for (Iterator iter = listeners.iterator(); iter.hasNext(); )
+				{
+					((AuditListener)iter.next()).endCheck();
+				}
+			}
+			
+			public void fileProcessed(SourceFile sourceFile)
+			{
+				for (Iterator iter = listeners.iterator(); iter.hasNext(); )
+				{
+					((AuditListener)iter.next()).fileProcessed(sourceFile);
+				}
+			}
+			
+			public void startSet(int lineCount)
+			{
+				for (Iterator iter = listeners.iterator(); iter.hasNext(); )
+				{
+					((AuditListener)iter.next()).startSet(lineCount);
+				}
+			}
+			
+			public void block(SourceFile sourceFile, int startLine, int endLine, bool flag)
+			{
+				for (Iterator iter = listeners.iterator(); iter.hasNext(); )
+				{
+					((AuditListener)iter.next()).block(sourceFile, startLine, endLine, flag);
+				}
+			}
+			
+			public void endSet()
+			{
+				for (Iterator iter = listeners.iterator(); iter.hasNext(); )
+				{
+					((AuditListener)iter.next()).endSet();
+				}
+			}
 		}
 		
 		[Modifiers(Modifiers.Private | Modifiers.Final)]

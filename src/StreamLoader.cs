@@ -129,6 +129,30 @@ public sealed partial class StreamLoader : java.lang.Object
 		return !Language.isValidLanguage(str) ? Language.TEXT : Language.valueOf(str);
 	}
 
+	/// <summary>
+	/// Parses one file into blocks. Runs never span two files, so the line buffer and the current
+	/// block start afresh.
+	/// </summary>
+	public void load(string str, java.io.Reader reader)
+	{
+		Assert.Require(str != null, "filename can't be null");
+		Assert.Require(reader != null, "reader can't be null");
+		sourceFile = new SourceFile(str);
+		lineBuffer.Reset();
+		currentBlock = null;
+		blockIndex = 0;
+		// The -language option wins over the file's extension.
+		Language language = checker.getOptions().getLanguage();
+		if (language == null)
+		{
+			language = GetLanguage(sourceFile.getExtension());
+		}
+		int rawLineCount = GetParser(language).Parse(reader);
+		// The significant lines are those the collector received.
+		sourceFile.SetCounts(rawLineCount, blockIndex);
+		checker.getListener().fileProcessed(sourceFile);
+	}
+
 	public void load(string str, java.io.InputStream istream)
 	{
 		load(str, new java.io.InputStreamReader(istream));

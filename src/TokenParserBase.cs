@@ -22,8 +22,8 @@ namespace au.com.rendaro.simian
 		/// </returns>
 		public int ParseTokens(Tokenizer tokenizer)
 		{
-			// Whitespace is kept, and every token is routed to the matching append overload of
-			// this decorator chain.
+			// White space inside literals is kept, and every token is routed to the matching
+			// append overload of this decorator chain.
 			Assert.Require(tokenizer != null, "tokenizer can't be null");
 			
 			tokenizer.SetKeepWhitespace(true);

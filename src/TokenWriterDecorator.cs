@@ -25,39 +25,39 @@ namespace au.com.rendaro.simian
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual void A(int value)
+		public virtual void startLine(int value)
 		{
-			this.decorated.A(value);
+			this.decorated.startLine(value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual void A(double value)
+		public virtual void append(double value)
 		{
-			this.decorated.A(value);
+			this.decorated.append(value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual void A(string text, int value)
+		public virtual void append(string text, int value)
 		{
-			this.decorated.A(text, value);
+			this.decorated.append(text, value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual void A(string text, char value)
+		public virtual void append(string text, char value)
 		{
-			this.decorated.A(text, value);
+			this.decorated.append(text, value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual void A(char value)
+		public virtual void append(char value)
 		{
-			this.decorated.A(value);
+			this.decorated.append(value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual void A()
+		public virtual void flushLine()
 		{
-			this.decorated.A();
+			this.decorated.flushLine();
 		}
 	}
 }

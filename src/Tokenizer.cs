@@ -67,16 +67,28 @@ namespace au.com.rendaro.simian
 		/// <summary>Reader to parse characters from.</summary>
 		private readonly java.io.Reader reader;
 		
+		/// <summary>White space inside a literal is kept; when off it is dropped from the literal.</summary>
 		private bool keepWhitespace;
 		
+		/// <summary>Where '/' has no flag, "//" and "/* */" are comments; their line breaks still
+		/// come back as <see cref="NewLine"/>.</summary>
 		private bool keepNewlines;
 		
+		/// <summary>Symbol characters come back as themselves; when off each starts a comment to the
+		/// end of the line.</summary>
 		private bool returnSymbols;
 		
+		/// <summary>A doubled quote stays inside the literal, as in 'it''s'.</summary>
 		private bool returnStrings;
 		
 		/// <summary>Set after a carriage return, so that a following line feed is skipped.</summary>
 		private bool afterCarriageReturn;
+		
+		/// <summary>One character read ahead and pushed back, or <see cref="UNKNOWN"/>.</summary>
+		private int pushedBack = UNKNOWN;
+		
+		/// <summary>Set inside a "/* */" comment that runs over a line break.</summary>
+		private bool inComment;
 		
 		/// <summary> Constructs a simple tokenizer.
 		/// 
@@ -300,6 +312,241 @@ namespace au.com.rendaro.simian
 			}
 			
 			return ch;
+		}
+		
+		/// <summary> Reads the next token from the source.
+		/// 
+		/// </summary>
+		/// <returns> <see cref="WordToken"/>, <see cref="NumberToken"/>, <see cref="NewLine"/>, a quote
+		/// character for a literal, <see cref="EndOfInput"/>, or any other character as itself.
+		/// </returns>
+		public int NextToken()
+		{
+			TokenText = null;
+			for (;;)
+			{
+				int ch = Read();
+				if (inComment)
+				{
+					// A "/* */" comment is skipped, but each line break in it still ends a line.
+					if (ch == '*' && ReadIf('/'))
+					{
+						inComment = false;
+					}
+					else if (ch == NewLine || ch == EndOfInput)
+					{
+						return currentToken = ch;
+					}
+					
+					continue;
+				}
+				
+				if (ch == NewLine || ch == EndOfInput)
+				{
+					return currentToken = ch;
+				}
+				
+				// Characters above the table are identifier characters.
+				int type = ch < flags.Length ? flags[ch] : IDENTIFIER_START;
+				if ((type & WORD_START) != 0)
+				{
+					continue;
+				}
+				
+				if ((type & IDENTIFIER_START) != 0)
+				{
+					return currentToken = ReadWord(ch);
+				}
+				
+				// '-' or '.' starts a number only straight before a digit.
+				if ((type & NUMBER_START) != 0 && (IsDigit(ch) || IsDigit(Peek())))
+				{
+					return currentToken = ReadNumber(ch);
+				}
+				
+				if ((type & SPECIAL_START) != 0)
+				{
+					return currentToken = ReadLiteral(ch);
+				}
+				
+				if ((type & SYMBOL_START) != 0 && !returnSymbols)
+				{
+					SkipLine();
+					continue;
+				}
+				
+				if (ch == '/' && type == 0 && keepNewlines)
+				{
+					if (ReadIf('/'))
+					{
+						SkipLine();
+						continue;
+					}
+					
+					if (ReadIf('*'))
+					{
+						inComment = true;
+						continue;
+					}
+				}
+				
+				return currentToken = ch;
+			}
+		}
+		
+		/// <summary> Reads a word of identifier characters and digits.</summary>
+		private int ReadWord(int ch)
+		{
+			int length = 0;
+			do
+			{
+				Store(length++, ch);
+				ch = Read();
+			}
+			while (ch > 255 || (ch >= 0 && ((flags[ch] & IDENTIFIER_START) != 0 || IsDigit(ch))));
+			
+			pushedBack = ch;
+			TokenText = new string(buf, 0, length);
+			return WordToken;
+		}
+		
+		/// <summary> Reads a number: an optional '-', digits, and a fraction after a '.'.</summary>
+		private int ReadNumber(int ch)
+		{
+			bool negative = ch == '-';
+			if (negative)
+			{
+				ch = Read();
+			}
+			
+			double value = 0;
+			double scale = 1;
+			while (IsDigit(ch))
+			{
+				value = value * 10 + (ch - '0');
+				ch = Read();
+			}
+			
+			if (ch == '.')
+			{
+				ch = Read();
+				while (IsDigit(ch))
+				{
+					value = value * 10 + (ch - '0');
+					scale *= 10;
+					ch = Read();
+				}
+			}
+			
+			pushedBack = ch;
+			NumberValue = negative ? -value / scale : value / scale;
+			return NumberToken;
+		}
+		
+		/// <summary> Reads a literal up to the same quote, or to the end of the line when unclosed.
+		/// A backslash escapes the next character; both are kept as written.</summary>
+		private int ReadLiteral(int quote)
+		{
+			int length = 0;
+			for (;;)
+			{
+				int ch = Read();
+				if (ch == NewLine || ch == EndOfInput)
+				{
+					// An unclosed literal ends with its line, and the line break comes back next.
+					pushedBack = ch;
+					break;
+				}
+				
+				if (ch == quote)
+				{
+					if (!returnStrings || !ReadIf(quote))
+					{
+						break;
+					}
+					
+					Store(length++, ch);
+				}
+				else if (ch == '\\')
+				{
+					// The escaped character is kept, unless it is a line break.
+					Store(length++, ch);
+					ch = Read();
+					if (ch == NewLine || ch == EndOfInput)
+					{
+						pushedBack = ch;
+						break;
+					}
+				}
+				
+				if (keepWhitespace || ch > ' ')
+				{
+					Store(length++, ch);
+				}
+			}
+			
+			TokenText = new string(buf, 0, length);
+			return quote;
+		}
+		
+		/// <summary> Skips to the end of the line; the line break comes back as the next token.</summary>
+		private void SkipLine()
+		{
+			int ch;
+			do
+			{
+				ch = Read();
+			}
+			while (ch != NewLine && ch != EndOfInput);
+			
+			pushedBack = ch;
+		}
+		
+		/// <summary> Stores a character in the buffer, growing it when full.</summary>
+		private void Store(int index, int ch)
+		{
+			if (index >= buf.Length)
+			{
+				Array.Resize(ref buf, buf.Length * 2);
+			}
+			
+			buf[index] = (char) ch;
+		}
+		
+		private static bool IsDigit(int ch)
+		{
+			return ch >= '0' && ch <= '9';
+		}
+		
+		/// <summary> Gets the next character, the pushed-back one first.</summary>
+		private int Read()
+		{
+			int ch = pushedBack;
+			if (ch == UNKNOWN)
+			{
+				return ReadChar();
+			}
+			
+			pushedBack = UNKNOWN;
+			return ch;
+		}
+		
+		/// <summary> Looks at the next character without taking it.</summary>
+		private int Peek()
+		{
+			return pushedBack = Read();
+		}
+		
+		/// <summary> Takes the next character if it is the expected one.</summary>
+		private bool ReadIf(int expected)
+		{
+			if (Peek() != expected)
+			{
+				return false;
+			}
+			
+			pushedBack = UNKNOWN;
+			return true;
 		}
 		
 		/// <summary> Clears the type flags of a range of character values.

@@ -11,6 +11,18 @@ namespace au.com.rendaro.simian
 			: base(wildcardHandler)
 		{
 		}
+		
+		/// <summary>
+		/// Curly braces are dropped, so a line holding only a brace is left empty and does not
+		/// count.
+		/// </summary>
+		public override void  append(char c)
+		{
+			if (c != '{' && c != '}')
+			{
+				base.append(c);
+			}
+		}
 	}
 }
 

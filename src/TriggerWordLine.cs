@@ -27,6 +27,53 @@ namespace au.com.rendaro.simian
 			
 			this.triggerWords = triggerWords;
 		}
+		
+		/// <summary>
+		/// A trigger word turns filtering on: it and the rest of its line are dropped.
+		/// </summary>
+		public override void  append(string s, int rep)
+		{
+			if (triggerWords.contains(s))
+			{
+				filtering = true;
+			}
+			
+			if (!filtering)
+			{
+				base.append(s, rep);
+			}
+		}
+		
+		public override void  append(double n)
+		{
+			if (!filtering)
+			{
+				base.append(n);
+			}
+		}
+		
+		public override void  append(string s, char q)
+		{
+			if (!filtering)
+			{
+				base.append(s, q);
+			}
+		}
+		
+		public override void  append(char c)
+		{
+			if (!filtering)
+			{
+				base.append(c);
+			}
+		}
+		
+		/// <summary>The end of the line ends filtering; the line break itself is passed on.</summary>
+		public override void  flushLine()
+		{
+			filtering = false;
+			base.flushLine();
+		}
 	}
 }
 

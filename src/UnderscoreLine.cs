@@ -14,6 +14,23 @@ namespace au.com.rendaro.simian
 			: base(wildcardHandler)
 		{
 		}
+		
+		/// <summary>
+		/// Every number is written as a single '_', whatever its value.
+		/// </summary>
+		public override void  append(double n)
+		{
+			append(UNDERSCORE);
+		}
+		
+		/// <summary>
+		/// Every string or character literal is written as a single '_', quotes included, so "a",
+		/// 'b' and 42 all produce the same text.
+		/// </summary>
+		public override void  append(string text, char quote)
+		{
+			append(UNDERSCORE);
+		}
 	}
 }
 

@@ -14,6 +14,16 @@ namespace au.com.rendaro.simian
 			: base(wildcardHandler)
 		{
 		}
+		
+		/// <summary>
+		/// Every identifier (a type name, a variable name or an unclassified word) is written as
+		/// '_' with its mode kept. Keywords and primitive types pass unchanged.
+		/// </summary>
+		public override void  append(string text, int mode)
+		{
+			bool identifier = mode == IValueWriter.ModeZero || mode == IValueWriter.ModeThree || mode == IValueWriter.ModeFour;
+			base.append(identifier ? UNDERSCORE.ToString() : text, mode);
+		}
 	}
 }
 

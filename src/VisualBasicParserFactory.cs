@@ -225,10 +225,66 @@ namespace au.com.rendaro.simian
 		[SourceFile(null)]
 		internal sealed class FilterSink : TokenWriterDecorator
 		{
+			/// <summary>
+			/// Set from the quote that starts a comment to the end of its line.
+			/// </summary>
+			private bool comment;
+
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public FilterSink(IValueWriter decorated)
 				: base(decorated)
 			{
+			}
+
+			/// <summary>
+			/// A comment starts with a single quote, so it arrives as a quoted literal. The comment
+			/// may hold further quotes, so the rest of its line is dropped too.
+			/// </summary>
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public override void append(string text, char value)
+			{
+				if (value == '\'')
+				{
+					comment = true;
+				}
+				if (!comment)
+				{
+					base.append(text, value);
+				}
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public override void append(string text, int value)
+			{
+				if (!comment)
+				{
+					base.append(text, value);
+				}
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public override void append(double value)
+			{
+				if (!comment)
+				{
+					base.append(value);
+				}
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public override void append(char value)
+			{
+				if (!comment)
+				{
+					base.append(value);
+				}
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public override void flushLine()
+			{
+				comment = false;
+				base.flushLine();
 			}
 		}
 
@@ -239,11 +295,49 @@ namespace au.com.rendaro.simian
 			[Modifiers(Modifiers.Private | Modifiers.Final)]
 			private VisualBasicParserFactory owner;
 
+			/// <summary>
+			/// The reserved words and type names, keyed by their lower-case form.
+			/// </summary>
+			private static Map spellings;
+
+			static RegionAwareSink()
+			{
+				spellings = new HashMap();
+				foreach (Set set in new Set[] { GetReservedWords(), GetTypeNames() })
+				{
+					Iterator iterator = set.iterator();
+					while (iterator.hasNext())
+					{
+						string word = (string)iterator.next();
+						spellings.put(java.lang.String.instancehelper_toLowerCase(word), word);
+					}
+				}
+			}
+
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public RegionAwareSink(VisualBasicParserFactory owner, IValueWriter decorated)
 				: base(decorated)
 			{
 				this.owner = owner;
+			}
+
+			/// <summary>
+			/// VB ignores case, so reserved words and type names are matched whatever their case
+			/// and passed on in the sets' spelling, as keywords and primitive types. Other words
+			/// are type names when they start with an upper-case letter, else other identifiers.
+			/// </summary>
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public override void append(string text, int value)
+			{
+				string word = (string)spellings.get(java.lang.String.instancehelper_toLowerCase(text));
+				if (word == null)
+				{
+					base.append(text, char.IsUpper(text[0]) ? IValueWriter.ModeThree : IValueWriter.ModeFour);
+				}
+				else
+				{
+					base.append(word, GetReservedWords().contains(word) ? IValueWriter.ModeOne : IValueWriter.ModeTwo);
+				}
 			}
 		}
 	}

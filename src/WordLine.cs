@@ -11,6 +11,15 @@ namespace au.com.rendaro.simian
 			: base(wildcardHandler)
 		{
 		}
+		
+		/// <summary>
+		/// A string literal is written in lower case, so "Text" and "text" produce the same text.
+		/// Other literals pass unchanged.
+		/// </summary>
+		public override void  append(string text, char quote)
+		{
+			base.append(quote == '"' ? java.lang.String.instancehelper_toLowerCase(text) : text, quote);
+		}
 	}
 }
 

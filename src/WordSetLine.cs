@@ -24,6 +24,15 @@ namespace au.com.rendaro.simian
 			
 			this.words = words;
 		}
+		
+		/// <summary>Words in the set are dropped; all others pass on.</summary>
+		public override void  append(string s, int rep)
+		{
+			if (!words.contains(s))
+			{
+				base.append(s, rep);
+			}
+		}
 	}
 }
 

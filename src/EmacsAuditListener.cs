@@ -1,0 +1,14 @@
+namespace au.com.rendaro.simian;
+
+// Reports each block as "FILE:LINE: ...", the form Emacs's compile mode jumps to.
+internal sealed class EmacsAuditListener : BaseAuditListener
+{
+	public EmacsAuditListener(java.io.OutputStream obj, bool verbose) : base(obj, verbose)
+	{
+	}
+
+	protected override void printBlock(SourceFile sourceFile, int startLine, int endLine, int lineCount)
+	{
+		@out.println(new java.lang.StringBuffer().append(sourceFile.getFilename()).append(':').append(startLine).append(": ").append(lineCount).append(" duplicate lines, to line ").append(endLine).toString());
+	}
+}
