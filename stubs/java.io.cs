@@ -44,7 +44,6 @@ namespace java.io
 		public string getPath() => path;
 		public string getName() => path.Substring(path.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 		public bool isDirectory() => Directory.Exists(path);
-		public bool exists() => System.IO.File.Exists(path) || Directory.Exists(path);
 		public File getCanonicalFile() => new File(Path.GetFullPath(path));
 
 		// Null when this is not a directory or can't be read.

@@ -1,6 +1,5 @@
 // Stands in for the IKVM runtime (Java class library on .NET), written from the project's callers:
 // java.lang with the members the project calls, doing the work on .NET's own classes.
-using System.Collections.Generic;
 using System.Globalization;
 using System.Runtime.CompilerServices;
 using System.Text;
@@ -146,18 +145,8 @@ namespace java.lang
 
 		public static long currentTimeMillis() => global::System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 
-		public static string getProperty(string key)
-		{
-			var properties = new Dictionary<string, string>
-			{
-				["java.vm.name"] = "IKVM.NET",
-				["file.separator"] = java.io.File.separator,
-				["line.separator"] = "\n",
-				["user.dir"] = global::System.Environment.CurrentDirectory,
-			};
-			string value;
-			return properties.TryGetValue(key, out value) ? value : null;
-		}
+		// The code asks only which virtual machine it runs on.
+		public static string getProperty(string key) => key == "java.vm.name" ? "IKVM.NET" : null;
 
 		// Ends the process with the code, after what was printed has been written.
 		public static void exit(int status)

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using au.com.rendaro.simian;
 
 namespace SimilarityAnalyser.Tests
