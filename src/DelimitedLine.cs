@@ -72,13 +72,16 @@ namespace au.com.rendaro.simian
 			base.append(s, q);
 		}
 		
+		/// <summary>
+		/// A closing token with none open, as after a blank line ended the line, counts for nothing.
+		/// </summary>
 		public override void  append(char c)
 		{
 			if (c == OPEN)
 			{
 				depth++;
 			}
-			else if (c == CLOSE)
+			else if (c == CLOSE && isBalanced())
 			{
 				depth--;
 			}
