@@ -10,12 +10,16 @@ internal sealed class FileSpecFilter : java.lang.Object, java.io.FileFilter
 	private static readonly java.util.regex.Pattern QueryPattern = java.util.regex.Pattern.compile("\\?");
 	private static readonly java.util.regex.Pattern StarPattern = java.util.regex.Pattern.compile("\\*");
 	private static readonly java.util.regex.Pattern DotPattern = java.util.regex.Pattern.compile("\\.");
+	private static readonly java.util.regex.Pattern PlusPattern = java.util.regex.Pattern.compile("\\+");
 
 	// ikvm needs a single backslash, anything else gets the period escaped twice
 	private static readonly string DotReplacement =
 		!java.lang.String.instancehelper_equals(java.lang.System.getProperty("java.vm.name"), "IKVM.NET") ?
 		"\\\\." :
 		"\\.";
+
+	// The plus of c++ and h++ is escaped as the period is.
+	private static readonly string PlusReplacement = DotReplacement.Replace('.', '+');
 
 	private readonly java.util.regex.Pattern fileNamePatternMatcher;
 	private readonly bool recurse;
@@ -48,10 +52,10 @@ internal sealed class FileSpecFilter : java.lang.Object, java.io.FileFilter
 		// resolved.
 		dir = new java.io.File(dirSpec).getCanonicalFile();
 		fileMask = localSpec;
-		// Translates the masks into one anchored regex. Dots are escaped first, so the ".*"
+		// Translates the masks into one anchored regex. Dots and pluses are escaped first, so the ".*"
 		// produced for "*" is not escaped again. Commas become alternatives, so "*.java,*.cs"
 		// matches either ending, ignoring case.
-		fileNamePatternMatcher = java.util.regex.Pattern.compile("^" + CommaPattern.matcher(AsSequence(QueryPattern.matcher(AsSequence(StarPattern.matcher(AsSequence(DotPattern.matcher(AsSequence(localSpec)).replaceAll(DotReplacement))).replaceAll(".*"))).replaceAll("."))).replaceAll("|") + "$", java.util.regex.Pattern.CASE_INSENSITIVE);
+		fileNamePatternMatcher = java.util.regex.Pattern.compile("^" + CommaPattern.matcher(AsSequence(QueryPattern.matcher(AsSequence(StarPattern.matcher(AsSequence(PlusPattern.matcher(AsSequence(DotPattern.matcher(AsSequence(localSpec)).replaceAll(DotReplacement))).replaceAll(PlusReplacement))).replaceAll(".*"))).replaceAll("."))).replaceAll("|") + "$", java.util.regex.Pattern.CASE_INSENSITIVE);
 		this.recurse = recurse;
 	}
 

@@ -76,9 +76,10 @@ namespace java.io
 			{
 				return open(name);
 			}
-			catch (System.Exception e) when (e is System.IO.IOException || e is System.UnauthorizedAccessException)
+			catch (System.Exception e) when (e is System.IO.IOException || e is System.UnauthorizedAccessException || e is System.ArgumentException)
 			{
-				bool missing = e is System.IO.FileNotFoundException || e is DirectoryNotFoundException;
+				// An empty name is refused by .NET before it is looked up; Java finds no such file.
+				bool missing = e is System.IO.FileNotFoundException || e is DirectoryNotFoundException || e is System.ArgumentException;
 				throw new FileNotFoundException(name + " (" + (missing ? "No such file or directory" : e.Message) + ")");
 			}
 		}

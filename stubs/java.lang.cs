@@ -67,6 +67,7 @@ namespace java.lang
 	public static class Character
 	{
 		public static bool isUpperCase(char ch) => char.IsUpper(ch);
+		public static bool isLowerCase(char ch) => char.IsLower(ch);
 	}
 
 	public sealed class Integer : Object

@@ -22,6 +22,9 @@ namespace SimilarityAnalyser.Tests
 			Assert.Contains("a.java", run.Out);
 			Assert.Contains("b.java", run.Out);
 			Assert.DoesNotContain("c.txt", run.Out);
+			var plus = Support.Run(Two("one.c++", "two.h++"), "-threshold=4", "*.c++,*.h++");
+			Assert.Equal(1, plus.Code);
+			Assert.Contains("two.h++", plus.Out);
 		}
 
 		[Fact]
@@ -95,6 +98,8 @@ namespace SimilarityAnalyser.Tests
 		[InlineData("-formatter=html", "unknown formatter type")]
 		[InlineData("-ignoreBlocks=nocolon", "invalid block markers")]
 		[InlineData("-config=missing.txt", "-config=missing.txt")]
+		[InlineData("-config=", "No such file")]
+		[InlineData("-formatter=xml:", "No such file")]
 		[InlineData("-ignoreNumbers=yes", "no value is taken")]
 		public void BadArgumentIsNamedWithUsage(string argument, string message)
 		{

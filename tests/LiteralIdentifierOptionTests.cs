@@ -47,6 +47,7 @@ namespace SimilarityAnalyser.Tests
 		[InlineData("+ignoreIdentifiers", "java", "int x;\nint y;\nint z;\n", "Foo x;\nFoo y;\nFoo z;\n", false)]
 		[InlineData("+ignoreVariableNames", "java", "Foo x;\nFoo y;\nFoo z;\n", "Bar x;\nBar y;\nBar z;\n", false)]
 		[InlineData("+ignoreSubtypeNames", "java", "FilterReader x;\nFilterReader y;\nFilterReader z;\n", "FilterWriter x;\nFilterWriter y;\nFilterWriter z;\n", false)]
+		[InlineData("+ignoreSubtypeNames", "java", "log(Level.SEVERE, x);\ny = MAX_VALUE;\nz();\n", "log(Level.FINE, x);\ny = MIN_VALUE;\nz();\n", false)]
 		[InlineData("+ignoreSubtypeNames", "java", "x = fooBar;\ny = fooBar;\nz = fooBar;\n", "x = bar;\ny = bar;\nz = bar;\n", false)]
 		[InlineData("+ignoreStrings", "java", "x = 'a';\ny = 'b';\nz = 'c';\n", "x = 'd';\ny = 'e';\nz = 'f';\n", false)]
 		[InlineData("+ignoreStrings", "java", "x = \"a\";\ny = \"b\";\nz = \"c\";\n", "x = ;\ny = ;\nz = ;\n", false)]
