@@ -13,15 +13,15 @@ namespace au.com.rendaro.simian
 		}
 		
 		/// <summary>
-		/// A type name is cut where its last capital follows a lower-case letter, so FilterReader is
-		/// written as Reader; a type name with no such place (SEVERE, URL) and other words pass unchanged.
+		/// A type name is cut at its last capital that a lower-case letter follows, so FilterReader and
+		/// URLReader are written as Reader; a type name with no such capital (SEVERE, URL) and other words pass unchanged.
 		/// </summary>
 		public override void  append(string text, int mode)
 		{
 			if (mode == IValueWriter.ModeThree)
 			{
 				int start = java.lang.String.instancehelper_length(text) - 1;
-				while (start > 0 && !(java.lang.Character.isUpperCase(java.lang.String.instancehelper_charAt(text, start)) && java.lang.Character.isLowerCase(java.lang.String.instancehelper_charAt(text, start - 1))))
+				while (start > 0 && !(java.lang.Character.isUpperCase(java.lang.String.instancehelper_charAt(text, start)) && start + 1 < java.lang.String.instancehelper_length(text) && java.lang.Character.isLowerCase(java.lang.String.instancehelper_charAt(text, start + 1))))
 				{
 					start--;
 				}

@@ -34,6 +34,7 @@ namespace SimilarityAnalyser.Tests
 		[InlineData("ignoreIdentifierCase", "Foo x = y;\nint a = b();\nreturn c;\n", "FOO X = Y;\nint A = B();\nreturn C;\n")]
 		[InlineData("ignoreVariableNames", "Foo x = y;\nint a = b;\nreturn c;\n", "Foo u = v;\nint d = e;\nreturn f;\n")]
 		[InlineData("ignoreSubtypeNames", "Reader r = s;\nList t = u;\nreturn r;\n", "FilterReader r = s;\nArrayList t = u;\nreturn r;\n")]
+		[InlineData("ignoreSubtypeNames", "void run(Reader r) throws IOException {\nURLReader u = new URLReader(r);\nreturn u;\n", "void run(FilterReader r) throws FileNotFoundException {\nReader u = new Reader(r);\nreturn u;\n")]
 		public void OptionMatchesFilesThatDifferOnlyInWhatItIgnores(string option, string a, string b)
 		{
 			Assert.True(Matches("+" + option, "java", a, b));
