@@ -36,22 +36,20 @@ namespace au.com.rendaro.simian
 		
 		/// <summary>
 		/// Lines from a start marker to its end marker are dropped. A start marker inside a block
-		/// nests, so the block ends only at the end marker that matches the outer start.
+		/// nests, so the block ends only at the end marker that matches the outer start. Inside a
+		/// block an end marker is looked for first, so a start and end of the same text pair up.
 		/// </summary>
 		public override void Receive(int number, FingerprintBuilder line)
 		{
-			if (markers.isStart(line))
+			if (isWithinBlock() && markers.isEnd(line))
+			{
+				depth--;
+			}
+			else if (markers.isStart(line))
 			{
 				depth++;
 			}
-			else if (isWithinBlock())
-			{
-				if (markers.isEnd(line))
-				{
-					depth--;
-				}
-			}
-			else
+			else if (!isWithinBlock())
 			{
 				base.Receive(number, line);
 			}

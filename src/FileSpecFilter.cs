@@ -9,14 +9,15 @@ internal sealed class FileSpecFilter : java.lang.Object, java.io.FileFilter
 	private static readonly java.util.regex.Pattern CommaPattern = java.util.regex.Pattern.compile(",");
 	private static readonly java.util.regex.Pattern QueryPattern = java.util.regex.Pattern.compile("\\?");
 	private static readonly java.util.regex.Pattern StarPattern = java.util.regex.Pattern.compile("\\*");
-	private static readonly java.util.regex.Pattern DotPattern = java.util.regex.Pattern.compile("\\.");
+	private static readonly java.util.regex.Pattern DotPattern = java.util.regex.Pattern.compile("[.$^()\\[\\]{}|]");
 	private static readonly java.util.regex.Pattern PlusPattern = java.util.regex.Pattern.compile("\\+");
 
-	// ikvm needs a single backslash, anything else gets the period escaped twice
+	// Escapes the period and the other regex characters that a file name may hold; ikvm needs a
+	// single backslash, anything else gets it escaped twice
 	private static readonly string DotReplacement =
 		!java.lang.String.instancehelper_equals(java.lang.System.getProperty("java.vm.name"), "IKVM.NET") ?
-		"\\\\." :
-		"\\.";
+		"\\\\$0" :
+		"\\$0";
 
 	// The plus of c++ and h++ is escaped as the period is.
 	private static readonly string PlusReplacement = DotReplacement.Replace('.', '+');
@@ -52,7 +53,7 @@ internal sealed class FileSpecFilter : java.lang.Object, java.io.FileFilter
 		// resolved.
 		dir = new java.io.File(dirSpec).getCanonicalFile();
 		fileMask = localSpec;
-		// Translates the masks into one anchored regex. Dots and pluses are escaped first, so the ".*"
+		// Translates the masks into one anchored regex. Dots, pluses and other regex characters are escaped first, so the ".*"
 		// produced for "*" is not escaped again. Commas become alternatives, so "*.java,*.cs"
 		// matches either ending, ignoring case.
 		fileNamePatternMatcher = java.util.regex.Pattern.compile("^" + CommaPattern.matcher(AsSequence(QueryPattern.matcher(AsSequence(StarPattern.matcher(AsSequence(PlusPattern.matcher(AsSequence(DotPattern.matcher(AsSequence(localSpec)).replaceAll(DotReplacement))).replaceAll(PlusReplacement))).replaceAll(".*"))).replaceAll("."))).replaceAll("|") + "$", java.util.regex.Pattern.CASE_INSENSITIVE);

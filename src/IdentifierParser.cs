@@ -4,9 +4,19 @@ namespace au.com.rendaro.simian
 {
 	internal sealed class IdentifierParser : TokenParserBase
 	{
+		// False for Visual Basic, which has no C comments and no backslash escapes, and doubles a
+		// quote inside a string.
+		private readonly bool cStyle;
+
 		public IdentifierParser(IValueWriter wildcardHandler)
+			: this(wildcardHandler, true)
+		{
+		}
+
+		public IdentifierParser(IValueWriter wildcardHandler, bool cStyle)
 			: base(wildcardHandler)
 		{
+			this.cStyle = cStyle;
 		}
 		
 		public override int Parse(java.io.Reader reader)
@@ -20,7 +30,8 @@ namespace au.com.rendaro.simian
 			tokenizer.SetIdentifierRange('#', '#');
 			tokenizer.SetIdentifierRange('$', '$');
 			tokenizer.SetReturnSymbols(true);
-			tokenizer.SetKeepNewlines(true);
+			tokenizer.SetKeepNewlines(cStyle);
+			tokenizer.SetReturnStrings(!cStyle);
 			// ';' is reclassified with the word flag, which replaces any flags it had before.
 			tokenizer.SetWordRange(';', ';');
 			// These calls must follow SetNumberChars and the constructor defaults. Otherwise '.'

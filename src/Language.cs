@@ -210,7 +210,7 @@ namespace au.com.rendaro.simian
 
         static JavaScriptParserFactory()
         {
-            MODIFIERS = new java.util.HashSet(java.util.Arrays.asList(new string[] { "abstract", "class", "const", "enum", "export", "extends", "final", "function", "implements", "interface", "native", "private", "protected", "static", "throws", "transient", "volatile", "var" }));
+            MODIFIERS = new java.util.HashSet(java.util.Arrays.asList(new string[] { "abstract", "class", "const", "enum", "export", "extends", "final", "function", "implements", "interface", "native", "private", "protected", "public", "static", "throws", "transient", "volatile", "var" }));
             IGNORES = new java.util.HashSet(java.util.Arrays.asList(new string[] { "import", "package" }));
         }
 
@@ -239,7 +239,7 @@ namespace au.com.rendaro.simian
         static CSharpParserFactory()
         {
             REGIONS = new BlockMarkers(REGION, ENDREGION);
-            MODIFIERS = new java.util.HashSet(java.util.Arrays.asList(new string[] { "abstract", "checked", "class", "const", "delegate", "enum", "explicit", "extern", "implicit", "interface", "internal", "override", "params", "private", "protected", "public", "readonly", "static", "ref", "sealed", "struct", "unchecked", "unsafe", "volatile" }));
+            MODIFIERS = new java.util.HashSet(java.util.Arrays.asList(new string[] { "abstract", "checked", "class", "const", "delegate", "enum", "explicit", "extern", "implicit", "interface", "internal", "override", "params", "private", "protected", "public", "readonly", "static", "ref", "sealed", "struct", "unchecked", "unsafe", "virtual", "volatile" }));
             SINGLE_NAMESPACE = new java.util.HashSet(java.util.Arrays.asList(new string[] { "namespace", "using" }));
             // This set holds the namespace words plus both region markers. It is the union used
             // when neither region nor block handling is requested.
@@ -409,8 +409,8 @@ namespace au.com.rendaro.simian
         {
             Assert.Require(options != null, "options can't be null");
 
-            // Lines between the =begin and =end markers are routed through the block listener
-            // before the base chain sees them.
+            // Lines between the =begin and =end markers are dropped by the block listener, which
+            // receives each line after the base chain has normalised it.
             IValueWriter lineProcessor = BuildBaseChain(new BlockMarkedListener(lineBlockParser, COMMENT_MARKERS), options);
 
             // The two brace options are mutually exclusive here. BALANCE_CURLY_BRACES wins if both

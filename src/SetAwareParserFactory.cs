@@ -25,7 +25,11 @@ namespace au.com.rendaro.simian
 			{
 				parser = new BracketLine(parser);
 			}
-			if (options.hasOption(Option.IGNORE_CURLY_BRACES))
+			if (options.hasOption(Option.BALANCE_CURLY_BRACES))
+			{
+				parser = new BraceDelimitedParser(parser);
+			}
+			else if (options.hasOption(Option.IGNORE_CURLY_BRACES))
 			{
 				parser = new TrailingLine(parser);
 			}

@@ -64,7 +64,10 @@ namespace au.com.rendaro.simian
 				}
 			}
 			
-			// This flushes a final line that has no trailing newline.
+			// This flushes a final line that has no trailing newline, then ends it as a line break
+			// would, so a line still held open by a delimiter is flushed too.
+			flushLine();
+			startLine(tokenizer.GetLineCount());
 			flushLine();
 			
 			// Returns the line count. It is one more than the number of line breaks read, so empty

@@ -444,7 +444,8 @@ namespace au.com.rendaro.simian
 		}
 		
 		/// <summary> Reads a literal up to the same quote, or to the end of the line when unclosed.
-		/// A backslash escapes the next character; both are kept as written.</summary>
+		/// A backslash escapes the next character, unless a doubled quote stays inside a string
+		/// (returnStrings); both are kept as written.</summary>
 		private int ReadLiteral(int quote)
 		{
 			int length = 0;
@@ -467,7 +468,7 @@ namespace au.com.rendaro.simian
 					
 					Store(length++, ch);
 				}
-				else if (ch == '\\')
+				else if (ch == '\\' && !returnStrings)
 				{
 					// The escaped character is kept, unless it is a line break.
 					Store(length++, ch);

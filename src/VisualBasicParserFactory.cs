@@ -42,7 +42,7 @@ namespace au.com.rendaro.simian
 
 		static VisualBasicParserFactory()
 		{
-			markers = new BlockMarkers(REGION_START, REGION_END);
+			markers = new BlockMarkers(REGION_START, REGION_END + " Region");
 			typeNames = new HashSet(Arrays.asList(new string[]
 			{
 				"Boolean",
@@ -206,9 +206,9 @@ namespace au.com.rendaro.simian
 				target = new BlockMarkedListener(receiver, markers);
 				set = directives;
 			}
-			// Block words such as End and Then are filtered right after the base chain, before the
-			// outer sinks run.
-			return new IdentifierParser(new FilterSink(new RegionAwareSink(this, new WordSetLine(blockWords, BuildFilterChain(target, options, modifiers, set)))));
+			// Block words such as End and Then are dropped after the comment and case sinks, before
+			// the filter chain sees them.
+			return new IdentifierParser(new FilterSink(new RegionAwareSink(this, new WordSetLine(blockWords, BuildFilterChain(target, options, modifiers, set)))), false);
 		}
 
 		internal static Set GetTypeNames()
@@ -312,6 +312,8 @@ namespace au.com.rendaro.simian
 						spellings.put(java.lang.String.instancehelper_toLowerCase(word), word);
 					}
 				}
+				// Region keeps one spelling, so "#End Region" ends a region and "#End If" does not.
+				spellings.put("region", "Region");
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]

@@ -17,7 +17,15 @@ namespace java.util.regex
 		private Pattern(string source, RegexOptions options)
 		{
 			this.source = source;
-			regex = new Regex(source, options);
+			try
+			{
+				regex = new Regex(source, options);
+			}
+			catch (global::System.ArgumentException e)
+			{
+				// Java's PatternSyntaxException is an IllegalArgumentException.
+				throw new IllegalArgumentException(e.Message);
+			}
 			whole = new Regex(@"\A(?:" + source + @")\z", options);
 		}
 

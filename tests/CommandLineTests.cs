@@ -25,6 +25,7 @@ namespace SimilarityAnalyser.Tests
 			var plus = Support.Run(Two("one.c++", "two.h++"), "-threshold=4", "*.c++,*.h++");
 			Assert.Equal(1, plus.Code);
 			Assert.Contains("two.h++", plus.Out);
+			Assert.Equal(1, Support.Run(Two("a(1).java", "b[2].java"), "-threshold=4", "a(1).java", "b[2].java").Code);
 		}
 
 		[Fact]
@@ -101,6 +102,7 @@ namespace SimilarityAnalyser.Tests
 		[InlineData("-config=", "No such file")]
 		[InlineData("-formatter=xml:", "No such file")]
 		[InlineData("-ignoreNumbers=yes", "no value is taken")]
+		[InlineData("x/\\q.java", "Invalid pattern")]
 		public void BadArgumentIsNamedWithUsage(string argument, string message)
 		{
 			var run = Support.Run(Support.NewFolder(), argument, "*.java");

@@ -26,6 +26,7 @@ namespace SimilarityAnalyser.Tests
 		[Theory]
 		[InlineData("balanceParentheses", "f(1,\n2);\ng();\nh();\n", "f(1, 2);\ng();\nh();\n")]
 		[InlineData("balanceSquareBrackets", "x = a[i +\nj];\ng();\nh();\n", "x = a[i + j];\ng();\nh();\n")]
+		[InlineData("balanceCurlyBraces", "int[] a = {1,\n2};\ng();\nh();\n", "int[] a = {1, 2};\ng();\nh();\n")]
 		[InlineData("ignoreCurlyBraces", "f();\n{\ng();\n}\nh();\n", "f();\ng();\nh();\n")]
 		[InlineData("ignoreModifiers", "public int a;\nint b;\nint c;\n", "int a;\nint b;\nint c;\n")]
 		public void OptionMatchesFilesThatDifferOnlyInWhatItHandles(string name, string a, string b)
@@ -62,7 +63,7 @@ namespace SimilarityAnalyser.Tests
 		[Fact]
 		public void VisualBasicMatchesWhateverTheCase()
 		{
-			string a = "Dim x As Integer\n#Region \"R\"\nIf x Then ' it's set\ny = 1\n#End Region\nEnd If\n";
+			string a = "Dim x As Integer\n#Region \"R\"\nIf x Then ' it's /* set\ny = 1\n#End Region\nEnd If\n";
 			string b = "dim x as integer\nif x then\ny = 1\nend if\n";
 			Assert.True(Matches(null, null, "vb", a, b));
 		}
@@ -70,7 +71,7 @@ namespace SimilarityAnalyser.Tests
 		[Fact]
 		public void VisualBasicIgnoreRegionsDropsRegionLines()
 		{
-			string a = "x = 1\n#region \"R\"\nq = 2\n#end region\ny = 3\nz = 4\n", b = "x = 1\ny = 3\nz = 4\n";
+			string a = "x = 1\n#region \"R\"\nq = 2\n#If DEBUG Then\nw = 5\n#End If\nv = 6\n#end region\ny = 3\nz = 4\n", b = "x = 1\ny = 3\nz = 4\n";
 			Assert.True(Matches(Option.IGNORE_REGIONS, true, "vb", a, b));
 			Assert.False(Matches(Option.IGNORE_REGIONS, false, "vb", a, b));
 		}
@@ -82,15 +83,17 @@ namespace SimilarityAnalyser.Tests
 		}
 
 		// A start marker inside a block nests: the block ends at the end marker of the outer one.
+		// Markers of the same text pair up.
 		[Fact]
 		public void NestedMarkersEndAtTheOuterEnd()
 		{
 			string a = "f();\nstart\nstart\nq();\nend\nr();\nend\ng();\nh();\n", b = "f();\ng();\nh();\n";
 			Assert.True(Matches(Option.IGNORE_BLOCKS, BlockMarkers.Parse("start:end"), "java", a, b));
+			Assert.True(Matches(Option.IGNORE_BLOCKS, BlockMarkers.Parse("gen:gen"), "java", "f();\ngen\nq();\ngen\ng();\nh();\n", b));
 		}
 
 		// A parenthesis left open at the end of a file still gives its line, and the next file starts
-		// afresh.
+		// afresh, with or without a final line break.
 		[Fact]
 		public void UnclosedParenthesisAtTheEndOfAFile()
 		{
@@ -99,6 +102,7 @@ namespace SimilarityAnalyser.Tests
 			options.setOption(Option.BALANCE_PARENTHESES, true);
 			string text = "f();\ng();\nh();\nk(1,\n";
 			Assert.Equal("4: a.java:1-4, b.java:1-4", Support.Check(options, "a.java", text, "b.java", text).Sets[0]);
+			Assert.Equal("4: a.java:1-4, b.java:1-4", Support.Check(options, "a.java", text.TrimEnd(), "b.java", text).Sets[0]);
 		}
 	}
 }

@@ -58,6 +58,9 @@ namespace SimilarityAnalyser.Tests
 		[InlineData("+ignoreIdentifiers", "rb", "x = y\na = b\nc = d\n", "u = v\ne = f\ng = h\n", true)]
 		[InlineData("+ignoreIdentifierCase", "rb", "x = y\na = b\nc = d\n", "X = Y\nA = B\nC = D\n", true)]
 		[InlineData("+ignoreVariableNames", "rb", "x = y\na = b\nc = d\n", "u = v\ne = f\ng = h\n", false)]
+		[InlineData("+ignoreModifiers", "cs", "public virtual void F()\nx = 1;\ny = 2;\n", "public override void F()\nx = 1;\ny = 2;\n", true)]
+		[InlineData("+ignoreModifiers", "js", "public var x = 1;\ny = 2;\nz = 3;\n", "private var x = 1;\ny = 2;\nz = 3;\n", true)]
+		[InlineData("+ignoreStrings", "vb", "f = \"C:\\\" & a\ng = 1\nh = 2\n", "f = \"C:\\\" & b\ng = 1\nh = 2\n", false)]
 		public void OptionRule(string spec, string ext, string a, string b, bool match)
 		{
 			Assert.Equal(match, Matches(spec, ext, a, b));
