@@ -53,9 +53,9 @@ internal sealed class FileSpecFilter : java.lang.Object, java.io.FileFilter
 		// resolved.
 		dir = new java.io.File(dirSpec).getCanonicalFile();
 		fileMask = localSpec;
-		// Translates the masks into one anchored regex. Dots, pluses and other regex characters are escaped first, so the ".*"
-		// produced for "*" is not escaped again. Commas become alternatives, so "*.java,*.cs"
-		// matches either ending, ignoring case.
+		// Translates the masks into one anchored regex. Dots, pluses and other regex characters are
+		// escaped first, so the ".*" produced for "*" is not escaped again. Commas become
+		// alternatives, so "*.java,*.cs" matches either ending, ignoring case.
 		fileNamePatternMatcher = java.util.regex.Pattern.compile("^" + CommaPattern.matcher(AsSequence(QueryPattern.matcher(AsSequence(StarPattern.matcher(AsSequence(PlusPattern.matcher(AsSequence(DotPattern.matcher(AsSequence(localSpec)).replaceAll(DotReplacement))).replaceAll(PlusReplacement))).replaceAll(".*"))).replaceAll("."))).replaceAll("|") + "$", java.util.regex.Pattern.CASE_INSENSITIVE);
 		this.recurse = recurse;
 	}
