@@ -101,7 +101,7 @@ namespace au.com.rendaro.simian
 		/// are kept, and lets go of its parents once it is dropped.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal void I()
+		internal void Unlink()
 		{
 			this.left = null;
 			this.right = null;

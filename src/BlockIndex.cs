@@ -29,11 +29,11 @@ namespace au.com.rendaro.simian
 			// Blocks with the same hash go to one list, which is what makes them candidates for a
 			// duplicate set.
 			long key = block.GetHash();
-			BlockList blocks = (BlockList)map.G(key);
+			BlockList blocks = (BlockList)map.Get(key);
 			if (blocks == null)
 			{
 				blocks = new BlockList();
-				map.A(key, blocks);
+				map.Put(key, blocks);
 			}
 			blocks.AddBlock(block);
 		}
@@ -68,11 +68,11 @@ namespace au.com.rendaro.simian
 		private bool Join(BlockIndex longer)
 		{
 			bool joined = false;
-			BlockMapIterator iter = map.H();
-			while (iter.B())
+			BlockMapIterator iter = map.GetIterator();
+			while (iter.HasNext())
 			{
-				iter.E();
-				Iterator iter2 = ((BlockList)iter.G()).GetIterator();
+				iter.Next();
+				Iterator iter2 = ((BlockList)iter.GetValue()).GetIterator();
 				while (iter2.hasNext())
 				{
 					Block block = (Block)iter2.next();
@@ -107,7 +107,7 @@ namespace au.com.rendaro.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool InStep(Block block, Block child)
 		{
-			Iterator iter = ((BlockList)map.G(block.GetHash())).GetIterator();
+			Iterator iter = ((BlockList)map.Get(block.GetHash())).GetIterator();
 			while (iter.hasNext())
 			{
 				Block other = (Block)iter.next();
@@ -126,11 +126,11 @@ namespace au.com.rendaro.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void DropEnclosed()
 		{
-			BlockMapIterator iter = map.H();
-			while (iter.B())
+			BlockMapIterator iter = map.GetIterator();
+			while (iter.HasNext())
 			{
-				iter.E();
-				BlockList blocks = (BlockList)iter.G();
+				iter.Next();
+				BlockList blocks = (BlockList)iter.GetValue();
 				Iterator iter2 = blocks.GetIterator();
 				bool enclosed = true;
 				while (enclosed && iter2.hasNext())
@@ -140,7 +140,7 @@ namespace au.com.rendaro.simian
 				if (enclosed)
 				{
 					blocks.Clear();
-					iter.C();
+					iter.Remove();
 				}
 			}
 		}
@@ -148,15 +148,15 @@ namespace au.com.rendaro.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void Prune()
 		{
-			BlockMapIterator iter = map.H();
-			while (iter.B())
+			BlockMapIterator iter = map.GetIterator();
+			while (iter.HasNext())
 			{
-				iter.E();
-				BlockList blocks = (BlockList)iter.G();
+				iter.Next();
+				BlockList blocks = (BlockList)iter.GetValue();
 				if (!blocks.HasBlocks())
 				{
 					blocks.Clear();
-					iter.C();
+					iter.Remove();
 				}
 			}
 		}
@@ -165,11 +165,11 @@ namespace au.com.rendaro.simian
 		private bool Report(AuditListener listener)
 		{
 			bool result = false;
-			BlockMapIterator iter = map.H();
-			while (iter.B())
+			BlockMapIterator iter = map.GetIterator();
+			while (iter.HasNext())
 			{
-				iter.E();
-				BlockList blocksAtKey = (BlockList)iter.G();
+				iter.Next();
+				BlockList blocksAtKey = (BlockList)iter.GetValue();
 				bool reportable = false;
 				Iterator iter2 = blocksAtKey.GetIterator();
 				while (iter2.hasNext())
@@ -209,15 +209,15 @@ namespace au.com.rendaro.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void Reset()
 		{
-			BlockMapIterator iter = map.H();
-			while (iter.B())
+			BlockMapIterator iter = map.GetIterator();
+			while (iter.HasNext())
 			{
-				iter.E();
-				BlockList blocks = (BlockList)iter.G();
+				iter.Next();
+				BlockList blocks = (BlockList)iter.GetValue();
 				blocks.Clear();
 			}
 			// The lists are cleared before the map itself is emptied.
-			map.A();
+			map.Clear();
 		}
 
 		public int GetThreshold()

@@ -96,11 +96,11 @@ internal sealed class BlockList : java.lang.Object
 
 	public void Clear()
 	{
-		// Each block gets I() called on it before the list is dropped.
+		// Each block is unlinked before the list is dropped.
 		java.util.Iterator iterator = GetIterator();
 		while (iterator.hasNext())
 		{
-			((Block)iterator.next()).I();
+			((Block)iterator.next()).Unlink();
 		}
 		head = null;
 	}

@@ -11,33 +11,33 @@ internal sealed class BlockMap : java.lang.Object
 	private readonly Dictionary<long, object> entries = new Dictionary<long, object>();
 
 	/// <summary>Gets the value at the key, or null.</summary>
-	public object G(long key)
+	public object Get(long key)
 	{
 		object value;
 		return entries.TryGetValue(key, out value) ? value : null;
 	}
 
 	/// <summary>Puts the value at the key, replacing any earlier one.</summary>
-	public void A(long key, object value)
+	public void Put(long key, object value)
 	{
 		entries[key] = value;
 	}
 
-	public BlockMapIterator H()
+	public BlockMapIterator GetIterator()
 	{
 		return new BlockMapIterator(entries);
 	}
 
 	/// <summary>Removes every key.</summary>
-	public void A()
+	public void Clear()
 	{
 		entries.Clear();
 	}
 }
 
 /// <summary>
-/// Walks the keys a map held when the iterator was made; E() steps onto the next one, so it must
-/// come before G() or C().
+/// Walks the keys a map held when the iterator was made; Next() steps onto the next one, so it
+/// must come before GetValue() or Remove().
 /// </summary>
 internal sealed class BlockMapIterator : java.lang.Object
 {
@@ -56,7 +56,7 @@ internal sealed class BlockMapIterator : java.lang.Object
 		entries.Keys.CopyTo(keys, 0);
 	}
 
-	public bool B()
+	public bool HasNext()
 	{
 		if (index + 1 < keys.Length)
 		{
@@ -72,18 +72,18 @@ internal sealed class BlockMapIterator : java.lang.Object
 		return false;
 	}
 
-	public void E()
+	public void Next()
 	{
 		index++;
 	}
 
-	public object G()
+	public object GetValue()
 	{
 		return entries[keys[index]];
 	}
 
 	/// <summary>Removes the current key from the map.</summary>
-	public void C()
+	public void Remove()
 	{
 		entries.Remove(keys[index]);
 		removed = true;
