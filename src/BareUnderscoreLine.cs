@@ -21,7 +21,7 @@ namespace au.com.rendaro.simian
 		/// </summary>
 		public override void  append(string text, int mode)
 		{
-			base.append(mode == IValueWriter.ModeFour ? UNDERSCORE.ToString() : text, mode);
+			base.append(mode == IValueWriter.ModeVariableName ? UNDERSCORE.ToString() : text, mode);
 		}
 	}
 }

@@ -18,7 +18,7 @@ namespace au.com.rendaro.simian
 		/// </summary>
 		public override void  append(string text, int mode)
 		{
-			if (mode == IValueWriter.ModeThree)
+			if (mode == IValueWriter.ModeTypeName)
 			{
 				int start = java.lang.String.instancehelper_length(text) - 1;
 				while (start > 0 && !(java.lang.Character.isUpperCase(java.lang.String.instancehelper_charAt(text, start)) && start + 1 < java.lang.String.instancehelper_length(text) && java.lang.Character.isLowerCase(java.lang.String.instancehelper_charAt(text, start + 1))))

@@ -5,13 +5,13 @@ namespace au.com.rendaro.simian
 	[SourceFile(null)]
 	public interface IValueWriter
 	{
-		void append(string name, int value);
+		void append(string text, int mode);
 		
-		void append(string name, char value);
+		void append(string text, char quote);
 		
 		void append(double value);
 		
-		void startLine(int value);
+		void startLine(int number);
 		
 		void append(char value);
 		
@@ -21,16 +21,16 @@ namespace au.com.rendaro.simian
 		/// Mode values run from 0 to 5; they are declared out of numeric order, so read them by
 		/// value, not position.
 		/// </summary>
-		const int ModeZero = 0;
+		const int ModeUnclassified = 0;
 		
 		const int ModeFive = 5;
 		
-		const int ModeOne = 1;
+		const int ModeKeyword = 1;
 		
-		const int ModeFour = 4;
+		const int ModeVariableName = 4;
 		
-		const int ModeTwo = 2;
+		const int ModePrimitiveType = 2;
 		
-		const int ModeThree = 3;
+		const int ModeTypeName = 3;
 	}
 }

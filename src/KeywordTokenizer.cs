@@ -34,19 +34,19 @@ namespace au.com.rendaro.simian
 		{
 			if (primitiveTypes.contains(s))
 			{
-				rep = IValueWriter.ModeTwo;
+				rep = IValueWriter.ModePrimitiveType;
 			}
 			else if (keywords.contains(s))
 			{
-				rep = IValueWriter.ModeOne;
+				rep = IValueWriter.ModeKeyword;
 			}
 			else if (char.IsUpper(s[0]))
 			{
-				rep = IValueWriter.ModeThree;
+				rep = IValueWriter.ModeTypeName;
 			}
 			else
 			{
-				rep = IValueWriter.ModeFour;
+				rep = IValueWriter.ModeVariableName;
 			}
 			
 			base.append(s, rep);

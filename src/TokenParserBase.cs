@@ -37,7 +37,7 @@ namespace au.com.rendaro.simian
 				switch (token)
 				{
 					case Tokenizer.WordToken:
-						append(tokenizer.TokenText, 0);
+						append(tokenizer.TokenText, IValueWriter.ModeUnclassified);
 						break;
 						
 					case Tokenizer.NumberToken:

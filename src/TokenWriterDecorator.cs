@@ -25,9 +25,9 @@ namespace au.com.rendaro.simian
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual void startLine(int value)
+		public virtual void startLine(int number)
 		{
-			this.decorated.startLine(value);
+			this.decorated.startLine(number);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -37,15 +37,15 @@ namespace au.com.rendaro.simian
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual void append(string text, int value)
+		public virtual void append(string text, int mode)
 		{
-			this.decorated.append(text, value);
+			this.decorated.append(text, mode);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual void append(string text, char value)
+		public virtual void append(string text, char quote)
 		{
-			this.decorated.append(text, value);
+			this.decorated.append(text, quote);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -21,7 +21,7 @@ namespace au.com.rendaro.simian
 		/// </summary>
 		public override void  append(string text, int mode)
 		{
-			bool identifier = mode == IValueWriter.ModeZero || mode == IValueWriter.ModeThree || mode == IValueWriter.ModeFour;
+			bool identifier = mode == IValueWriter.ModeUnclassified || mode == IValueWriter.ModeTypeName || mode == IValueWriter.ModeVariableName;
 			base.append(identifier ? UNDERSCORE.ToString() : text, mode);
 		}
 	}

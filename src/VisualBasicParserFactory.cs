@@ -241,24 +241,24 @@ namespace au.com.rendaro.simian
 			/// may hold further quotes, so the rest of its line is dropped too.
 			/// </summary>
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public override void append(string text, char value)
+			public override void append(string text, char quote)
 			{
-				if (value == '\'')
+				if (quote == '\'')
 				{
 					comment = true;
 				}
 				if (!comment)
 				{
-					base.append(text, value);
+					base.append(text, quote);
 				}
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public override void append(string text, int value)
+			public override void append(string text, int mode)
 			{
 				if (!comment)
 				{
-					base.append(text, value);
+					base.append(text, mode);
 				}
 			}
 
@@ -329,16 +329,16 @@ namespace au.com.rendaro.simian
 			/// are type names when they start with an upper-case letter, else other identifiers.
 			/// </summary>
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public override void append(string text, int value)
+			public override void append(string text, int mode)
 			{
 				string word = (string)spellings.get(java.lang.String.instancehelper_toLowerCase(text));
 				if (word == null)
 				{
-					base.append(text, char.IsUpper(text[0]) ? IValueWriter.ModeThree : IValueWriter.ModeFour);
+					base.append(text, char.IsUpper(text[0]) ? IValueWriter.ModeTypeName : IValueWriter.ModeVariableName);
 				}
 				else
 				{
-					base.append(word, GetReservedWords().contains(word) ? IValueWriter.ModeOne : IValueWriter.ModeTwo);
+					base.append(word, GetReservedWords().contains(word) ? IValueWriter.ModeKeyword : IValueWriter.ModePrimitiveType);
 				}
 			}
 		}
