@@ -7,8 +7,8 @@ namespace au.com.rendaro.simian
 	/// </summary>
 	internal sealed class BracketLine : DelimitedLine
 	{
-		public BracketLine(IValueWriter wildcardHandler)
-			: base('[', ']', wildcardHandler)
+		public BracketLine(IValueWriter writer)
+			: base('[', ']', writer)
 		{
 		}
 	}

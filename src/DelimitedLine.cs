@@ -27,8 +27,8 @@ namespace au.com.rendaro.simian
 		/// </param>
 		/// <param name="close">the closing token.
 		/// </param>
-		public DelimitedLine(char open, char close, IValueWriter wildcardHandler)
-			: base(wildcardHandler)
+		public DelimitedLine(char open, char close, IValueWriter writer)
+			: base(writer)
 		{
 			// The delimiters are fixed at construction; subclasses pass them as character pairs.
 			OPEN = open;

@@ -8,13 +8,13 @@ namespace au.com.rendaro.simian
 		// quote inside a string.
 		private readonly bool cStyle;
 
-		public IdentifierParser(IValueWriter wildcardHandler)
-			: this(wildcardHandler, true)
+		public IdentifierParser(IValueWriter writer)
+			: this(writer, true)
 		{
 		}
 
-		public IdentifierParser(IValueWriter wildcardHandler, bool cStyle)
-			: base(wildcardHandler)
+		public IdentifierParser(IValueWriter writer, bool cStyle)
+			: base(writer)
 		{
 			this.cStyle = cStyle;
 		}

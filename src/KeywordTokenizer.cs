@@ -16,8 +16,8 @@ namespace au.com.rendaro.simian
 		/// <summary>Keywords; they may include the primitive types.</summary>
 		private readonly java.util.Set keywords;
 		
-		public KeywordTokenizer(IValueWriter wildcardHandler, java.util.Set primitiveTypes, java.util.Set keywords)
-			: base(wildcardHandler)
+		public KeywordTokenizer(IValueWriter writer, java.util.Set primitiveTypes, java.util.Set keywords)
+			: base(writer)
 		{
 			Assert.Require(primitiveTypes != null, "primitiveTypes can't be null");
 			Assert.Require(keywords != null, "keywords can't be null");

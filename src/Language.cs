@@ -49,15 +49,15 @@ namespace au.com.rendaro.simian
             C = new Language("C", new string[3] { "c", "h", "m" }, new CParserFactory());
             COBOL_ABAP = new Language("COBOL/ABAP", new string[2] { "cobol", "abap" }, new CobolAbapParserFactory());
             RUBY = new Language("Ruby", new string[2] { "rb", "ruby" }, new RubyParserFactory());
-            // XML, HTML, JSP, ASP and Text all share the plain ParserFactory. They differ only by
+            // XML, HTML, JSP, ASP and Text all share the plain TextParserFactory. They differ only by
             // the extensions that map to them.
-            XML = new Language("XML", new string[4] { "xml", "xsl", "xslt", "xsd" }, new ParserFactory());
-            HTML = new Language("HTML", new string[2] { "html", "htm" }, new ParserFactory());
-            JSP = new Language("JSP", new string[1] { "jsp" }, new ParserFactory());
-            ASP = new Language("ASP", new string[1] { "asp" }, new ParserFactory());
+            XML = new Language("XML", new string[4] { "xml", "xsl", "xslt", "xsd" }, new TextParserFactory());
+            HTML = new Language("HTML", new string[2] { "html", "htm" }, new TextParserFactory());
+            JSP = new Language("JSP", new string[1] { "jsp" }, new TextParserFactory());
+            ASP = new Language("ASP", new string[1] { "asp" }, new TextParserFactory());
             VB = new Language("VB", new string[4] { "vb", "frm", "bas", "cls" }, new VisualBasicParserFactory());
             SQL = new Language("SQL", new string[1] { "sql" }, new SqlParserFactory());
-            TEXT = new Language("Text", new string[2] { "txt", "text" }, new ParserFactory());
+            TEXT = new Language("Text", new string[2] { "txt", "text" }, new TextParserFactory());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -188,9 +188,9 @@ namespace au.com.rendaro.simian
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IParser createParser(IBlockReceiver lineBlockParser, Options options)
+        public override IParser createParser(IBlockReceiver receiver, Options options)
         {
-            IValueWriter parser = BuildFilterChain(lineBlockParser, options, MODIFIERS, IGNORES);
+            IValueWriter parser = BuildFilterChain(receiver, options, MODIFIERS, IGNORES);
             // The keyword tokenizer wraps the filter chain, and the identifier parser wraps the
             // tokenizer. Input passes through these layers from the outside in.
             KeywordTokenizer parser2 = new KeywordTokenizer(parser, PRIMITIVE_TYPES, KEYWORDS);
@@ -215,9 +215,9 @@ namespace au.com.rendaro.simian
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IParser createParser(IBlockReceiver lineBlockParser, Options options)
+        public override IParser createParser(IBlockReceiver receiver, Options options)
         {
-            IValueWriter parserCore = BuildFilterChain(lineBlockParser, options, MODIFIERS, IGNORES);
+            IValueWriter parserCore = BuildFilterChain(receiver, options, MODIFIERS, IGNORES);
             return new IdentifierParser(parserCore);
         }
     }
@@ -250,11 +250,11 @@ namespace au.com.rendaro.simian
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IParser createParser(IBlockReceiver lineBlockParser, Options options)
+        public override IParser createParser(IBlockReceiver receiver, Options options)
         {
             Assert.Require(options != null, "options can't be null");
 
-            IBlockReceiver lineProcessor = lineBlockParser;
+            IBlockReceiver lineProcessor = receiver;
             // By default both namespace/using lines and region marker lines are dropped
             // individually.
             java.util.Set collection = IGNORES_NAMESPACE;
@@ -264,7 +264,7 @@ namespace au.com.rendaro.simian
             // so they reach that listener.
             if (options.hasOption(Option.IGNORE_REGIONS))
             {
-                lineProcessor = new BlockMarkedListener(lineBlockParser, REGIONS);
+                lineProcessor = new BlockMarkedListener(receiver, REGIONS);
                 collection = SINGLE_NAMESPACE;
             }
             else if (options.hasOption(Option.IGNORE_BLOCKS))
@@ -297,9 +297,9 @@ namespace au.com.rendaro.simian
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IParser createParser(IBlockReceiver lineBlockParser, Options options)
+        public override IParser createParser(IBlockReceiver receiver, Options options)
         {
-            IValueWriter parserCore = BuildFilterChain(lineBlockParser, options, MODIFIERS, IGNORES);
+            IValueWriter parserCore = BuildFilterChain(receiver, options, MODIFIERS, IGNORES);
             return new IdentifierParser(parserCore);
         }
     }
@@ -330,15 +330,15 @@ namespace au.com.rendaro.simian
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IParser createParser(IBlockReceiver lineBlockParser, Options options)
+        public override IParser createParser(IBlockReceiver receiver, Options options)
         {
-            IValueWriter parser = BuildFilterChain(lineBlockParser, options, MODIFIERS, IGNORES);
+            IValueWriter parser = BuildFilterChain(receiver, options, MODIFIERS, IGNORES);
             KeywordTokenizer keywordTokenizer = new KeywordTokenizer(parser, PRIMITIVE_TYPES, KEYWORDS);
             return new IdentifierParser(keywordTokenizer);
         }
     }
 
-    internal sealed class CobolAbapParserFactory : ParserFactory2
+    internal sealed class CobolAbapParserFactory : ParserFactoryBase
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal CobolAbapParserFactory()
@@ -346,13 +346,13 @@ namespace au.com.rendaro.simian
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public sealed override IParser createParser(IBlockReceiver lineBlockParser, Options options)
+        public sealed override IParser createParser(IBlockReceiver receiver, Options options)
         {
             Assert.Require(options != null, "options can't be null");
 
             // COBOL/ABAP source first passes through its own source adapter, then through the
             // shared base chain.
-            IValueWriter lineProcessor = BuildBaseChain(new CobolAbapParserFactory.CobolAbapSourceAdapter(lineBlockParser), options);
+            IValueWriter lineProcessor = BuildBaseChain(new CobolAbapParserFactory.CobolAbapSourceAdapter(receiver), options);
             // The tokenizer is the outermost layer, so it receives the reader first.
             return new CobolAbapParserFactory.CobolAbapTokenizer(lineProcessor);
         }
@@ -390,7 +390,7 @@ namespace au.com.rendaro.simian
         }
     }
 
-    internal sealed class RubyParserFactory : ParserFactory2
+    internal sealed class RubyParserFactory : ParserFactoryBase
     {
         private static BlockMarkers COMMENT_MARKERS;
 
@@ -405,23 +405,23 @@ namespace au.com.rendaro.simian
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public sealed override IParser createParser(IBlockReceiver lineBlockParser, Options options)
+        public sealed override IParser createParser(IBlockReceiver receiver, Options options)
         {
             Assert.Require(options != null, "options can't be null");
 
             // Lines between the =begin and =end markers are dropped by the block listener, which
             // receives each line after the base chain has normalised it.
-            IValueWriter lineProcessor = BuildBaseChain(new BlockMarkedListener(lineBlockParser, COMMENT_MARKERS), options);
+            IValueWriter lineProcessor = BuildBaseChain(new BlockMarkedListener(receiver, COMMENT_MARKERS), options);
 
             // The two brace options are mutually exclusive here. BALANCE_CURLY_BRACES wins if both
             // are set.
             if (options.hasOption(Option.BALANCE_CURLY_BRACES))
             {
-                lineProcessor = new BraceDelimitedParser(lineProcessor);
+                lineProcessor = new BraceLine(lineProcessor);
             }
             else if (options.hasOption(Option.IGNORE_CURLY_BRACES))
             {
-                lineProcessor = new TrailingLine(lineProcessor);
+                lineProcessor = new IgnoreCurlyBracesFilter(lineProcessor);
             }
 
             return new RubyParserFactory.RubyTokenizer(lineProcessor);
@@ -454,7 +454,7 @@ namespace au.com.rendaro.simian
         }
     }
 
-    public class SqlParserFactory : ParserFactory2
+    public class SqlParserFactory : ParserFactoryBase
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public SqlParserFactory()
@@ -462,9 +462,9 @@ namespace au.com.rendaro.simian
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IParser createParser(IBlockReceiver lineBlockParser, Options options)
+        public override IParser createParser(IBlockReceiver receiver, Options options)
         {
-            IValueWriter lineProcessor = BuildBaseChain(new SqlParserFactory.SqlSourceAdapter(lineBlockParser), options);
+            IValueWriter lineProcessor = BuildBaseChain(new SqlParserFactory.SqlSourceAdapter(receiver), options);
             return new SqlParserFactory.SqlTokenizer(lineProcessor);
         }
 

@@ -7,8 +7,8 @@ namespace au.com.rendaro.simian
 	/// </summary>
 	internal sealed class ParenthesisLine : DelimitedLine
 	{
-		public ParenthesisLine(IValueWriter wildcardHandler)
-			: base('(', ')', wildcardHandler)
+		public ParenthesisLine(IValueWriter writer)
+			: base('(', ')', writer)
 		{
 		}
 	}

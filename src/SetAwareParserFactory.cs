@@ -5,7 +5,7 @@ using IKVM.Attributes;
 namespace au.com.rendaro.simian
 {
 	[SourceFile(null)]
-	abstract class SetAwareParserFactory : ParserFactory2
+	abstract class SetAwareParserFactory : ParserFactoryBase
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal SetAwareParserFactory()
@@ -27,11 +27,11 @@ namespace au.com.rendaro.simian
 			}
 			if (options.hasOption(Option.BALANCE_CURLY_BRACES))
 			{
-				parser = new BraceDelimitedParser(parser);
+				parser = new BraceLine(parser);
 			}
 			else if (options.hasOption(Option.IGNORE_CURLY_BRACES))
 			{
-				parser = new TrailingLine(parser);
+				parser = new IgnoreCurlyBracesFilter(parser);
 			}
 			if (options.hasOption(Option.IGNORE_MODIFIERS))
 			{

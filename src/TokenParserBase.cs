@@ -5,8 +5,8 @@ namespace au.com.rendaro.simian
 	/// <summary> Base for parsers that feed tokens from a tokenizer to the value writer.</summary>
 	internal abstract class TokenParserBase : TokenWriterDecorator, IParser
 	{
-		public TokenParserBase(IValueWriter wildcardHandler)
-			: base(wildcardHandler)
+		public TokenParserBase(IValueWriter writer)
+			: base(writer)
 		{
 		}
 		

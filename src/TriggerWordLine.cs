@@ -19,8 +19,8 @@ namespace au.com.rendaro.simian
 		/// </summary>
 		/// <param name="triggerWords">the trigger words.
 		/// </param>
-		public TriggerWordLine(IValueWriter wildcardHandler, java.util.Set triggerWords)
-			: base(wildcardHandler)
+		public TriggerWordLine(IValueWriter writer, java.util.Set triggerWords)
+			: base(writer)
 		{
 			// The trigger set is required. An empty set is allowed.
 			Assert.Require(triggerWords != null, "triggerWords can't be null");

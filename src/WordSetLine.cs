@@ -17,8 +17,8 @@ namespace au.com.rendaro.simian
 		/// </summary>
 		/// <param name="words">the set of words.
 		/// </param>
-		public WordSetLine(java.util.Set words, IValueWriter wildcardHandler)
-			: base(wildcardHandler)
+		public WordSetLine(java.util.Set words, IValueWriter writer)
+			: base(writer)
 		{
 			Assert.Require(words != null, "words can't be null");
 			

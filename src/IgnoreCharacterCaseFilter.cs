@@ -5,10 +5,10 @@ namespace au.com.rendaro.simian
 	/// <summary>
 	/// Value-writer decorator built around the given writer.
 	/// </summary>
-	internal sealed class PlainLine : TokenWriterDecorator
+	internal sealed class IgnoreCharacterCaseFilter : TokenWriterDecorator
 	{
-		public PlainLine(IValueWriter wildcardHandler)
-			: base(wildcardHandler)
+		public IgnoreCharacterCaseFilter(IValueWriter writer)
+			: base(writer)
 		{
 		}
 		

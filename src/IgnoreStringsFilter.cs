@@ -5,23 +5,23 @@ namespace au.com.rendaro.simian
 	/// <summary>
 	/// Value-writer decorator built around the given writer.
 	/// </summary>
-	internal sealed class QuoteLine : TokenWriterDecorator
+	internal sealed class IgnoreStringsFilter : TokenWriterDecorator
 	{
 		/// <summary>Token character.</summary>
-		private const char SINGLE_QUOTE = '\'';
+		private const char DOUBLE_QUOTE = '"';
 		
-		public QuoteLine(IValueWriter wildcardHandler)
-			: base(wildcardHandler)
+		public IgnoreStringsFilter(IValueWriter writer)
+			: base(writer)
 		{
 		}
 		
 		/// <summary>
-		/// A character literal keeps its quotes but loses its contents, so 'a' and 'b' produce the
+		/// A string literal keeps its quotes but loses its contents, so "a" and "b" produce the
 		/// same text. Other literals pass unchanged.
 		/// </summary>
 		public override void  append(string text, char quote)
 		{
-			base.append(quote == SINGLE_QUOTE ? "" : text, quote);
+			base.append(quote == DOUBLE_QUOTE ? "" : text, quote);
 		}
 	}
 }

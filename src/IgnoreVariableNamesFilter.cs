@@ -5,13 +5,13 @@ namespace au.com.rendaro.simian
 	/// <summary>
 	/// Value-writer decorator built around the given writer.
 	/// </summary>
-	internal class BareUnderscoreLine : TokenWriterDecorator
+	internal class IgnoreVariableNamesFilter : TokenWriterDecorator
 	{
 		/// <summary>Token character.</summary>
 		private const char UNDERSCORE = '_';
 		
-		public BareUnderscoreLine(IValueWriter wildcardHandler)
-			: base(wildcardHandler)
+		public IgnoreVariableNamesFilter(IValueWriter writer)
+			: base(writer)
 		{
 		}
 		

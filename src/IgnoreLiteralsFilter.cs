@@ -5,13 +5,13 @@ namespace au.com.rendaro.simian
 	/// <summary>
 	/// Value-writer decorator built around the given writer.
 	/// </summary>
-	internal sealed class UnderscoreLine : TokenWriterDecorator
+	internal sealed class IgnoreLiteralsFilter : TokenWriterDecorator
 	{
 		/// <summary>Token character.</summary>
 		private const char UNDERSCORE = '_';
 		
-		public UnderscoreLine(IValueWriter wildcardHandler)
-			: base(wildcardHandler)
+		public IgnoreLiteralsFilter(IValueWriter writer)
+			: base(writer)
 		{
 		}
 		

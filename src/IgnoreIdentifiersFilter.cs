@@ -5,13 +5,13 @@ namespace au.com.rendaro.simian
 	/// <summary>
 	/// Value-writer decorator built around the given writer.
 	/// </summary>
-	internal class UnderscoreSuffixLine : TokenWriterDecorator
+	internal class IgnoreIdentifiersFilter : TokenWriterDecorator
 	{
 		/// <summary>Token character.</summary>
 		private const char UNDERSCORE = '_';
 		
-		public UnderscoreSuffixLine(IValueWriter wildcardHandler)
-			: base(wildcardHandler)
+		public IgnoreIdentifiersFilter(IValueWriter writer)
+			: base(writer)
 		{
 		}
 		

@@ -8,13 +8,13 @@ namespace au.com.rendaro.simian
 	{
 		"au.com.rendaro.simian.IParserFactory"
 	})]
-	public abstract class ParserFactory2 : java.lang.Object, IParserFactory
+	public abstract class ParserFactoryBase : java.lang.Object, IParserFactory
 	{
 		[HideFromReflection]
 		public abstract IParser createParser(IBlockReceiver receiver, Options options);
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal ParserFactory2()
+		internal ParserFactoryBase()
 		{
 		}
 
@@ -40,7 +40,7 @@ namespace au.com.rendaro.simian
 			IValueWriter writer = this.WrapWithIgnoreBlocks(receiver, options);
 			if (options.hasOption(Option.IGNORE_LITERALS))
 			{
-				writer = new UnderscoreLine(writer);
+				writer = new IgnoreLiteralsFilter(writer);
 			}
 			else
 			{
@@ -48,42 +48,42 @@ namespace au.com.rendaro.simian
 				// one wrapper is added.
 				if (options.hasOption(Option.IGNORE_CHARACTERS))
 				{
-					writer = new QuoteLine(writer);
+					writer = new IgnoreCharactersFilter(writer);
 				}
 				else if (options.hasOption(Option.IGNORE_CHARACTER_CASE))
 				{
-					writer = new PlainLine(writer);
+					writer = new IgnoreCharacterCaseFilter(writer);
 				}
 				if (options.hasOption(Option.IGNORE_STRINGS))
 				{
-					writer = new DoubleQuoteLine(writer);
+					writer = new IgnoreStringsFilter(writer);
 				}
 				else if (options.hasOption(Option.IGNORE_STRING_CASE))
 				{
-					writer = new WordLine(writer);
+					writer = new IgnoreStringCaseFilter(writer);
 				}
 				if (options.hasOption(Option.IGNORE_NUMBERS))
 				{
-					writer = new HashLine(writer);
+					writer = new IgnoreNumbersFilter(writer);
 				}
 			}
 			if (options.hasOption(Option.IGNORE_IDENTIFIERS))
 			{
-				writer = new UnderscoreSuffixLine(writer);
+				writer = new IgnoreIdentifiersFilter(writer);
 			}
 			else
 			{
 				if (options.hasOption(Option.IGNORE_IDENTIFIER_CASE))
 				{
-					writer = new DotLine(writer);
+					writer = new IgnoreIdentifierCaseFilter(writer);
 				}
 				if (options.hasOption(Option.IGNORE_VARIABLE_NAMES))
 				{
-					writer = new BareUnderscoreLine(writer);
+					writer = new IgnoreVariableNamesFilter(writer);
 				}
 				if (options.hasOption(Option.IGNORE_SUBTYPE_NAMES))
 				{
-					writer = new GenericLine(writer);
+					writer = new IgnoreSubtypeNamesFilter(writer);
 				}
 			}
 			if (options.hasOption(Option.BALANCE_PARENTHESES))

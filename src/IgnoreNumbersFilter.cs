@@ -5,13 +5,13 @@ namespace au.com.rendaro.simian
 	/// <summary>
 	/// Value-writer decorator that masks numeric values.
 	/// </summary>
-	internal sealed class HashLine : TokenWriterDecorator
+	internal sealed class IgnoreNumbersFilter : TokenWriterDecorator
 	{
 		/// <summary>Token character.</summary>
 		private const char HASH = '#';
 		
-		public HashLine(IValueWriter wildcardHandler)
-			: base(wildcardHandler)
+		public IgnoreNumbersFilter(IValueWriter writer)
+			: base(writer)
 		{
 		}
 		

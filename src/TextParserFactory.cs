@@ -2,9 +2,9 @@
 
 namespace au.com.rendaro.simian
 {
-	internal sealed class ParserFactory : ParserFactory2
+	internal sealed class TextParserFactory : ParserFactoryBase
 	{
-		internal ParserFactory()
+		internal TextParserFactory()
 		{
 		}
 		
@@ -17,8 +17,8 @@ namespace au.com.rendaro.simian
 		/// <summary> Parser for plain text.</summary>
 		private sealed class TextParser : TokenParserBase
 		{
-			public TextParser(IValueWriter wildcardHandler)
-				: base(wildcardHandler)
+			public TextParser(IValueWriter writer)
+				: base(writer)
 			{
 			}
 			

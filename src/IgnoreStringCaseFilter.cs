@@ -5,10 +5,10 @@ namespace au.com.rendaro.simian
 	/// <summary>
 	/// Value-writer decorator built around the given writer.
 	/// </summary>
-	internal sealed class WordLine : TokenWriterDecorator
+	internal sealed class IgnoreStringCaseFilter : TokenWriterDecorator
 	{
-		public WordLine(IValueWriter wildcardHandler)
-			: base(wildcardHandler)
+		public IgnoreStringCaseFilter(IValueWriter writer)
+			: base(writer)
 		{
 		}
 		

@@ -5,10 +5,10 @@ namespace au.com.rendaro.simian
 	/// <summary>
 	/// Value-writer decorator built around the given writer.
 	/// </summary>
-	internal sealed class TrailingLine : TokenWriterDecorator
+	internal sealed class IgnoreCurlyBracesFilter : TokenWriterDecorator
 	{
-		public TrailingLine(IValueWriter wildcardHandler)
-			: base(wildcardHandler)
+		public IgnoreCurlyBracesFilter(IValueWriter writer)
+			: base(writer)
 		{
 		}
 		

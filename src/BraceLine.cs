@@ -1,11 +1,11 @@
 namespace au.com.rendaro.simian;
 
-internal sealed class BraceDelimitedParser : DelimitedLine
+internal sealed class BraceLine : DelimitedLine
 {
 	/// <summary>
 	/// Treats lines as delimited by curly braces, with '{' opening and '}' closing.
 	/// </summary>
-	public BraceDelimitedParser(IValueWriter writer) : base('{', '}', writer)
+	public BraceLine(IValueWriter writer) : base('{', '}', writer)
 	{
 	}
 }

@@ -5,10 +5,10 @@ namespace au.com.rendaro.simian
 	/// <summary>
 	/// Value-writer decorator built around the given writer.
 	/// </summary>
-	internal sealed class DotLine : TokenWriterDecorator
+	internal sealed class IgnoreIdentifierCaseFilter : TokenWriterDecorator
 	{
-		public DotLine(IValueWriter wildcardHandler)
-			: base(wildcardHandler)
+		public IgnoreIdentifierCaseFilter(IValueWriter writer)
+			: base(writer)
 		{
 		}
 		

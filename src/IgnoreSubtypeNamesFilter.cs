@@ -5,10 +5,10 @@ namespace au.com.rendaro.simian
 	/// <summary>
 	/// Value-writer decorator built around the given writer.
 	/// </summary>
-	internal sealed class GenericLine : TokenWriterDecorator
+	internal sealed class IgnoreSubtypeNamesFilter : TokenWriterDecorator
 	{
-		public GenericLine(IValueWriter wildcardHandler)
-			: base(wildcardHandler)
+		public IgnoreSubtypeNamesFilter(IValueWriter writer)
+			: base(writer)
 		{
 		}
 		
