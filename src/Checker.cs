@@ -13,7 +13,7 @@ namespace au.com.rendaro.simian
 		private AuditListener @listener;
 
 		[Modifiers(Modifiers.Private | Modifiers.Final)]
-		private BlockIndex @set;
+		private BlockIndex index;
 
 		[Modifiers(Modifiers.Private | Modifiers.Final)]
 		private Options @options;
@@ -25,7 +25,7 @@ namespace au.com.rendaro.simian
 			Assert.Require(options != null, "options can't be null");
 			this.listener = listener;
 			// The index takes the threshold once, so later changes to the options do not alter it.
-			this.set = new BlockIndex(options.getThreshold());
+			this.index = new BlockIndex(options.getThreshold());
 			this.options = options;
 			// The listener hears startCheck as soon as the checker exists, before any block is
 			// added.
@@ -46,7 +46,7 @@ namespace au.com.rendaro.simian
 		public bool check()
 		{
 			// endCheck always follows the index check, whether or not any duplicates were found.
-			bool result = this.set.Check(this.listener);
+			bool result = this.index.Check(this.listener);
 			this.listener.endCheck();
 			return result;
 		}
@@ -55,7 +55,7 @@ namespace au.com.rendaro.simian
 		internal void AddBlock(Block block)
 		{
 			Assert.Require(block != null, "block can't be null");
-			this.set.Add(block);
+			this.index.Add(block);
 		}
 	}
 }

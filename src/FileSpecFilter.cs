@@ -9,18 +9,14 @@ internal sealed class FileSpecFilter : java.lang.Object, java.io.FileFilter
 	private static readonly java.util.regex.Pattern CommaPattern = java.util.regex.Pattern.compile(",");
 	private static readonly java.util.regex.Pattern QueryPattern = java.util.regex.Pattern.compile("\\?");
 	private static readonly java.util.regex.Pattern StarPattern = java.util.regex.Pattern.compile("\\*");
-	private static readonly java.util.regex.Pattern DotPattern = java.util.regex.Pattern.compile("[.$^()\\[\\]{}|]");
-	private static readonly java.util.regex.Pattern PlusPattern = java.util.regex.Pattern.compile("\\+");
+	private static readonly java.util.regex.Pattern SpecialCharPattern = java.util.regex.Pattern.compile("[.+$^()\\[\\]{}|]");
 
-	// Escapes the period and the other regex characters that a file name may hold; ikvm needs a
-	// single backslash, anything else gets it escaped twice
-	private static readonly string DotReplacement =
+	// Escapes the period, the plus of c++ and the other regex characters that a file name may
+	// hold; ikvm needs a single backslash, anything else gets it escaped twice
+	private static readonly string EscapeReplacement =
 		!java.lang.String.instancehelper_equals(java.lang.System.getProperty("java.vm.name"), "IKVM.NET") ?
 		"\\\\$0" :
 		"\\$0";
-
-	// The plus of c++ and h++ is escaped as the period is.
-	private static readonly string PlusReplacement = DotReplacement.Replace('.', '+');
 
 	private readonly java.util.regex.Pattern fileNamePatternMatcher;
 	private readonly bool recurse;
@@ -56,7 +52,7 @@ internal sealed class FileSpecFilter : java.lang.Object, java.io.FileFilter
 		// Translates the masks into one anchored regex. Dots, pluses and other regex characters are
 		// escaped first, so the ".*" produced for "*" is not escaped again. Commas become
 		// alternatives, so "*.java,*.cs" matches either ending, ignoring case.
-		fileNamePatternMatcher = java.util.regex.Pattern.compile("^" + CommaPattern.matcher(AsSequence(QueryPattern.matcher(AsSequence(StarPattern.matcher(AsSequence(PlusPattern.matcher(AsSequence(DotPattern.matcher(AsSequence(localSpec)).replaceAll(DotReplacement))).replaceAll(PlusReplacement))).replaceAll(".*"))).replaceAll("."))).replaceAll("|") + "$", java.util.regex.Pattern.CASE_INSENSITIVE);
+		fileNamePatternMatcher = java.util.regex.Pattern.compile("^" + CommaPattern.matcher(AsSequence(QueryPattern.matcher(AsSequence(StarPattern.matcher(AsSequence(SpecialCharPattern.matcher(AsSequence(localSpec)).replaceAll(EscapeReplacement))).replaceAll(".*"))).replaceAll("."))).replaceAll("|") + "$", java.util.regex.Pattern.CASE_INSENSITIVE);
 		this.recurse = recurse;
 	}
 
@@ -72,9 +68,9 @@ internal sealed class FileSpecFilter : java.lang.Object, java.io.FileFilter
 
 	private static int GetIndex(string spec)
 	{
-		int posOne = java.lang.String.instancehelper_lastIndexOf(spec, '/');
+		int pos = java.lang.String.instancehelper_lastIndexOf(spec, '/');
 		// Returns -1 when the spec has no separator.
-		return posOne == -1 ? java.lang.String.instancehelper_lastIndexOf(spec, '\\') : posOne;
+		return pos == -1 ? java.lang.String.instancehelper_lastIndexOf(spec, '\\') : pos;
 	}
 
 	public bool accept(java.io.File f)

@@ -7,7 +7,7 @@ namespace au.com.rendaro.simian
 	public interface IBlockReceiver
 	{
 		/// <summary>
-		/// Called once per block with its line number and the fingerprint built for it.
+		/// Called once per line with its line number and the fingerprint built for it.
 		/// </summary>
 		void Receive(int lineNumber, au.com.rendaro.simian.FingerprintBuilder fingerprint);
 	}

@@ -193,8 +193,8 @@ namespace au.com.rendaro.simian
             IValueWriter parser = BuildFilterChain(receiver, options, MODIFIERS, IGNORES);
             // The keyword tokenizer wraps the filter chain, and the identifier parser wraps the
             // tokenizer. Input passes through these layers from the outside in.
-            KeywordTokenizer parser2 = new KeywordTokenizer(parser, PRIMITIVE_TYPES, KEYWORDS);
-            return new IdentifierParser(parser2);
+            KeywordTokenizer keywordTokenizer = new KeywordTokenizer(parser, PRIMITIVE_TYPES, KEYWORDS);
+            return new IdentifierParser(keywordTokenizer);
         }
     }
 
@@ -373,10 +373,10 @@ namespace au.com.rendaro.simian
                 // still ends a line.
                 tokenizer.SetReturnSymbols(false);
                 tokenizer.SetKeepNewlines(false);
-                tokenizer.SetWordRange(46, 46);
+                tokenizer.SetWordRange('.', '.');
                 // A doubled quote stays inside a string literal.
                 tokenizer.SetReturnStrings(true);
-                tokenizer.ClearChar(47);
+                tokenizer.ClearChar('/');
                 return ParseTokens(tokenizer);
             }
         }
@@ -440,15 +440,15 @@ namespace au.com.rendaro.simian
             {
                 Tokenizer tokenizer = new Tokenizer(reader);
                 tokenizer.SetNumberChars();
-                tokenizer.SetIdentifierRange(95, 95);
+                tokenizer.SetIdentifierRange('_', '_');
                 // '#' starts a comment to the end of the line, and '/' is an ordinary character.
                 // Every line break still ends a line.
                 tokenizer.SetReturnSymbols(false);
                 tokenizer.SetKeepNewlines(false);
-                tokenizer.SetSymbolChar(35);
-                tokenizer.SetWordRange(59, 59);
-                tokenizer.ClearChar(46);
-                tokenizer.ClearChar(47);
+                tokenizer.SetSymbolChar('#');
+                tokenizer.SetWordRange(';', ';');
+                tokenizer.ClearChar('.');
+                tokenizer.ClearChar('/');
                 return ParseTokens(tokenizer);
             }
         }
@@ -480,17 +480,17 @@ namespace au.com.rendaro.simian
             {
                 Tokenizer tokenizer = new Tokenizer(reader);
                 tokenizer.SetNumberChars();
-                tokenizer.SetIdentifierRange(95, 95);
+                tokenizer.SetIdentifierRange('_', '_');
                 // This call and the one above each widen the identifier characters by a single
                 // character. They add to each other rather than replacing one another.
-                tokenizer.SetIdentifierRange(35, 35);
+                tokenizer.SetIdentifierRange('#', '#');
                 // As in the C family, "//" and "/* */" comments are skipped, and every line break
                 // ends a line.
                 tokenizer.SetReturnSymbols(true);
                 tokenizer.SetKeepNewlines(true);
-                tokenizer.SetWordRange(59, 59);
-                tokenizer.ClearChar(46);
-                tokenizer.ClearChar(47);
+                tokenizer.SetWordRange(';', ';');
+                tokenizer.ClearChar('.');
+                tokenizer.ClearChar('/');
                 tokenizer.SetReturnStrings(true);
                 return ParseTokens(tokenizer);
             }
@@ -521,18 +521,16 @@ namespace au.com.rendaro.simian
         [MethodImpl(MethodImplOptions.NoInlining)]
         public FingerprintBuilder()
         {
-            var builder = this;
-            builder.buffer = new StringBuilder(BUFFERSIZE);
+            buffer = new StringBuilder(BUFFERSIZE);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public FingerprintBuilder(string s)
         {
-            var builder = this;
-            builder.buffer = new StringBuilder(BUFFERSIZE);
+            buffer = new StringBuilder(BUFFERSIZE);
             // The checksum starts at zero and is then fed the hash of s, the same as calling
             // Append(s) on an empty builder.
-            builder.Append(s);
+            Append(s);
         }
 
         public bool StartsWith(string s)

@@ -25,10 +25,9 @@ namespace au.com.rendaro.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Options()
 		{
-			var tempMap = new java.util.TreeMap();
-			this.options = tempMap;
+			this.options = new java.util.TreeMap();
 			// Starts at DEFAULT_THRESHOLD, with case and modifier differences ignored by default.
-			setThreshold(6);
+			setThreshold(DEFAULT_THRESHOLD);
 			setOption(Option.IGNORE_MODIFIERS, true);
 			setOption(Option.IGNORE_CURLY_BRACES, true);
 			setOption(Option.IGNORE_CHARACTER_CASE, true);
@@ -60,7 +59,7 @@ namespace au.com.rendaro.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void setThreshold(int threshold)
 		{
-			Assert.Require(threshold >= 2, "threshold can't be less than 2");
+			Assert.Require(threshold >= MINIMUM_THRESHOLD, "threshold can't be less than 2");
 			setOption(Option.THRESHOLD, new java.lang.Integer(threshold));
 		}
 
@@ -113,8 +112,8 @@ namespace au.com.rendaro.simian
 			{
 				return false;
 			}
-			Options options2 = (Options)obj;
-			return this.options.Equals(options2.options);
+			Options other = (Options)obj;
+			return this.options.Equals(other.options);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -17,10 +17,7 @@ namespace au.com.rendaro.simian
             sources = new LinkedList();
             auditListeners = new LinkedList();
             // A null args array fails the Require check here, before any argument is stored.
-            int argsPresent = ((args != null)
-                ? 1
-                : 0);
-            Assert.Require(argsPresent != 0, "args can't be null");
+            Assert.Require(args != null, "args can't be null");
             arguments = args;
             // Duplication failure is on by default, so the tool exits with code 1 when duplication
             // is found unless the option is turned off.
@@ -29,18 +26,15 @@ namespace au.com.rendaro.simian
         
         
         /// <summary>
-        /// Option.InitializeStatics runs before each Option is built, so Option's statics are ready
-        /// before any instance exists.
+        /// Option.InitializeStatics runs before the options here are built, so Option's statics are
+        /// ready before any instance exists.
         /// </summary>
         static SimianMain()
 		{
             Option.InitializeStatics();
             formatterOption = new Option("formatter", "=TYPE[:FNAME]", "Uses the specified output format when reporting");
-            Option.InitializeStatics();
             recurseOption = new Option("recurse", "=SPEC", "Recursively loads files according to the specified pattern");
-            Option.InitializeStatics();
             configOption = new Option("config", "=FNAME", "Reads the configuration from the specified file");
-            Option.InitializeStatics();
             failOnDuplicationOption = new Option("failOnDuplication", "[+|-]", "Exits with return code 1 if duplication detected");
             output = new PrintStream(new OutputStreamAdapter(java.lang.System.@out));
         }
@@ -357,10 +351,5 @@ namespace au.com.rendaro.simian
 		/// Default file pattern for loading sources, matching Java source files.
 		/// </summary>
 		private const string DefaultPattern = "*.java";
-		
-		[SpecialName]
-		public static void NoOp()
-		{
-		}
 	}
 }

@@ -188,11 +188,6 @@ namespace au.com.rendaro.simian
 			reservedWords.addAll(directivesWithRegions);
 		}
 
-		[SpecialName]
-		public static void Noop()
-		{
-		}
-
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override IParser createParser(IBlockReceiver receiver, Options options)
 		{
