@@ -15,9 +15,9 @@ namespace au.com.rendaro.simian
 		
 		/// <summary>
 		/// Reports one duplicated block in a source file, from startLine to endLine, within the
-		/// current set.
+		/// current set; enclosed when it lies inside a larger set already reported.
 		/// </summary>
-		void block(SourceFile sourceFile, int startLine, int endLine, bool flag);
+		void block(SourceFile sourceFile, int startLine, int endLine, bool enclosed);
 		
 		void endSet();
 	}

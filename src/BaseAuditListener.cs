@@ -22,10 +22,10 @@ internal abstract class BaseAuditListener : java.lang.Object, AuditListener
 	protected int duplicateLineCount;
 	protected int duplicateFileCount;
 
-	protected BaseAuditListener(java.io.OutputStream obj, bool verbose)
+	protected BaseAuditListener(java.io.OutputStream stream, bool verbose)
 	{
-		Assert.Require(obj != null, "out can't be null");
-		@out = new java.io.PrintStream(obj);
+		Assert.Require(stream != null, "out can't be null");
+		@out = new java.io.PrintStream(stream);
 		this.verbose = verbose;
 	}
 
@@ -51,13 +51,13 @@ internal abstract class BaseAuditListener : java.lang.Object, AuditListener
 		printSetStart(lineCount);
 	}
 
-	public void block(SourceFile sourceFile, int startLine, int endLine, bool flag)
+	public void block(SourceFile sourceFile, int startLine, int endLine, bool enclosed)
 	{
 		Assert.Require(sourceFile != null, "sourceFile can't be null");
 		printBlock(sourceFile, startLine, endLine, setLineCount);
-		// A flagged block lies inside a larger set already reported, so it is listed but not
+		// An enclosed block lies inside a larger set already reported, so it is listed but not
 		// counted again.
-		if (!flag)
+		if (!enclosed)
 		{
 			duplicateBlockCount++;
 			duplicateLineCount += setLineCount;

@@ -3,7 +3,7 @@ namespace au.com.rendaro.simian;
 // Reports each block as "FILE:LINE: ...", the form Emacs's compile mode jumps to.
 internal sealed class EmacsAuditListener : BaseAuditListener
 {
-	public EmacsAuditListener(java.io.OutputStream obj, bool verbose) : base(obj, verbose)
+	public EmacsAuditListener(java.io.OutputStream stream, bool verbose) : base(stream, verbose)
 	{
 	}
 

@@ -26,28 +26,28 @@ internal sealed class FormatterFactory : java.lang.Object
 	/// <summary>
 	/// Type names are compared case-sensitively here, so callers pass the lower-cased form.
 	/// </summary>
-	public static AuditListener CreateListener(string str, java.io.OutputStream obj, bool verbose)
+	public static AuditListener CreateListener(string str, java.io.OutputStream stream, bool verbose)
 	{
 		Assert.Require(str != null, "type can't be null");
-		Assert.Require(obj != null, "out can't be null");
+		Assert.Require(stream != null, "out can't be null");
 		// Stays null only if Assert.Fail returns, since an unknown type leaves no listener
 		// assigned.
 		BaseAuditListener fileAuditListener = null;
 		if (java.lang.String.instancehelper_equals(str, PlainFormat))
 		{
-			fileAuditListener = new PlainAuditListener(obj, verbose);
+			fileAuditListener = new PlainAuditListener(stream, verbose);
 		}
 		else if (java.lang.String.instancehelper_equals(str, XmlFormat))
 		{
-			fileAuditListener = new XmlAuditListener(obj, verbose);
+			fileAuditListener = new XmlAuditListener(stream, verbose);
 		}
 		else if (java.lang.String.instancehelper_equals(str, EmacsFormat))
 		{
-			fileAuditListener = new EmacsAuditListener(obj, verbose);
+			fileAuditListener = new EmacsAuditListener(stream, verbose);
 		}
 		else if (java.lang.String.instancehelper_equals(str, VsFormat))
 		{
-			fileAuditListener = new VsAuditListener(obj, verbose);
+			fileAuditListener = new VsAuditListener(stream, verbose);
 		}
 		else
 		{

@@ -3,7 +3,7 @@ namespace au.com.rendaro.simian;
 // Reports in readable lines: the options, each set with its blocks, then the summary.
 internal sealed class PlainAuditListener : BaseAuditListener
 {
-	public PlainAuditListener(java.io.OutputStream obj, bool verbose) : base(obj, verbose)
+	public PlainAuditListener(java.io.OutputStream stream, bool verbose) : base(stream, verbose)
 	{
 	}
 

@@ -303,11 +303,11 @@ namespace au.com.rendaro.simian
 				}
 			}
 			
-			public void block(SourceFile sourceFile, int startLine, int endLine, bool flag)
+			public void block(SourceFile sourceFile, int startLine, int endLine, bool enclosed)
 			{
 				for (Iterator iter = listeners.iterator(); iter.hasNext(); )
 				{
-					((AuditListener)iter.next()).block(sourceFile, startLine, endLine, flag);
+					((AuditListener)iter.next()).block(sourceFile, startLine, endLine, enclosed);
 				}
 			}
 			

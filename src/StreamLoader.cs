@@ -64,7 +64,7 @@ public sealed partial class StreamLoader : java.lang.Object
 		/// </summary>
 		public void Receive(int lineNumber, FingerprintBuilder line)
 		{
-			StreamLoader.IncrementBlockIndex(owner);
+			StreamLoader.IncrementSignificantLineCount(owner);
 			java.util.Iterator iterator = StreamLoader.GetLineBuffer(owner).GetIterator();
 			while (iterator.hasNext())
 			{
@@ -95,7 +95,7 @@ public sealed partial class StreamLoader : java.lang.Object
 
 	private readonly RingBuffer lineBuffer;
 
-	private int blockIndex;
+	private int significantLineCount;
 
 	private readonly StreamLoader.LineCollector collector;
 
@@ -140,7 +140,7 @@ public sealed partial class StreamLoader : java.lang.Object
 		sourceFile = new SourceFile(str);
 		lineBuffer.Reset();
 		currentBlock = null;
-		blockIndex = 0;
+		significantLineCount = 0;
 		// The -language option wins over the file's extension.
 		Language language = checker.getOptions().getLanguage();
 		if (language == null)
@@ -149,7 +149,7 @@ public sealed partial class StreamLoader : java.lang.Object
 		}
 		int rawLineCount = GetParser(language).Parse(reader);
 		// The significant lines are those the collector received.
-		sourceFile.SetCounts(rawLineCount, blockIndex);
+		sourceFile.SetCounts(rawLineCount, significantLineCount);
 		checker.getListener().fileProcessed(sourceFile);
 	}
 
@@ -158,9 +158,9 @@ public sealed partial class StreamLoader : java.lang.Object
 		load(str, new java.io.InputStreamReader(istream));
 	}
 
-	internal static int IncrementBlockIndex(StreamLoader loader)
+	internal static int IncrementSignificantLineCount(StreamLoader loader)
 	{
-		return ++loader.blockIndex;
+		return ++loader.significantLineCount;
 	}
 
 	internal static RingBuffer GetLineBuffer(StreamLoader loader)

@@ -3,7 +3,7 @@ namespace au.com.rendaro.simian;
 // Reports each block as "FILE(LINE): ...", the form Visual Studio's output window jumps to.
 internal sealed class VsAuditListener : BaseAuditListener
 {
-	public VsAuditListener(java.io.OutputStream obj, bool verbose) : base(obj, verbose)
+	public VsAuditListener(java.io.OutputStream stream, bool verbose) : base(stream, verbose)
 	{
 	}
 

@@ -4,7 +4,7 @@ namespace au.com.rendaro.simian;
 // summary.
 internal sealed class XmlAuditListener : BaseAuditListener
 {
-	public XmlAuditListener(java.io.OutputStream obj, bool verbose) : base(obj, verbose)
+	public XmlAuditListener(java.io.OutputStream stream, bool verbose) : base(stream, verbose)
 	{
 	}
 
